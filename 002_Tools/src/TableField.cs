@@ -1,0 +1,44 @@
+using System;
+
+namespace Tools
+{
+    [Serializable]
+    public class TableField
+    {
+        public string ToString()
+        {
+            string rv = "";
+
+            rv += string.Format("{0}",                  TableName == null ? "": string.Format(", TableName:{0}", TableName)) +
+                  string.Format("{0}",                  Field == null ? "" : string.Format(", Field:{0}", Field));
+
+
+            // Each present part starts with ", ", so trimming the comma leaves a leading space: "
+            // TableName:a, Field:b". Both null gives "".
+            return rv.TrimStart(',');
+        }
+        public string TableName { get; set; }
+        public string Field { get; set; }
+
+    }
+
+    [Serializable]
+    public class OrderBy
+    {
+        public string ToString()
+        {
+            string rv = "";
+
+            rv += string.Format("{0}", TableName == null ? "" : string.Format(", TableName:{0}", TableName)) +
+                  string.Format("{0}", Field == null ? "" : string.Format(", Field:{0}", Field)) + 
+                  string.Format(", Desc:{0}", Desc);
+
+            // Desc is always appended, so the result is never empty; with both names null it is "
+            // Desc:False".
+            return rv.TrimStart(',');
+        }
+        public string TableName { get; set; }
+        public string Field { get; set; }
+        public bool Desc { get; set; } = false;
+    }
+}
