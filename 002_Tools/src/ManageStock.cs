@@ -67,7 +67,7 @@ namespace Tools
                 string DBPN;
                 string Drawer = (string)row["Drawer"];
                 string Box = (string)row["Box"];
-                string StockID = (string)row["ID"];
+                string StockID = row["ID"].ToString();
                 int res = GetStockIDNb(x_db, StockID, "PT", Drawer, Box, out DBPN);
                 if (res > 0)
                 {
@@ -246,7 +246,7 @@ namespace Tools
 
 
         #region Static methods
-        public static bool ExportTable (DataTable x_DataTable, ExportExcel x_Params, string x_strPath, bool x_bCreateDirectory, string x_strFileName, bool x_bExportToPDF)
+        public static bool ExportTable (DataTable x_DataTable, ExportExcel x_Params, string x_strPath, bool x_bCreateDirectory, string x_strFileName, bool x_bExportToPDF = false)
         {
             bool bReturnValue = false;
             SaveFileDialog SaveFileDialog = new SaveFileDialog();

@@ -1,0 +1,91 @@
+-- Schema of the DVPELEC database (tables and columns only).
+-- Load with: mysql --default-character-set=utf8mb4 DVPELEC < DVPELEC.sql
+
+CREATE TABLE `PartNumber` (
+  `Part Number` VARCHAR(64) NOT NULL,
+  `Short Description` VARCHAR(255) NULL,
+  `Case` VARCHAR(64) NULL,
+  PRIMARY KEY (`Part Number`)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE `MPN` (
+  `MPN` VARCHAR(128) NOT NULL,
+  `Manufacturer` VARCHAR(128) NULL,
+  `Part Number` VARCHAR(64) NULL,
+  PRIMARY KEY (`MPN`)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE `Case` (
+  `Case` VARCHAR(64) NOT NULL,
+  `Comment` VARCHAR(255) NULL,
+  `Image` VARCHAR(512) NULL,
+  `Path` VARCHAR(512) NULL,
+  `Alt Path` VARCHAR(512) NULL,
+  `Datasheet` TEXT NULL,
+  PRIMARY KEY (`Case`)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE `PCBAssembly` (
+  `PCB` VARCHAR(64) NOT NULL,
+  `Description` VARCHAR(255) NULL,
+  `Path` VARCHAR(512) NULL,
+  `Protected` INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`PCB`)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE `BOM` (
+  `PCB` VARCHAR(64) NOT NULL,
+  `Part Number` VARCHAR(64) NOT NULL,
+  `Reference` TEXT NULL,
+  `Quantity` INT NOT NULL DEFAULT 0
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE `Stock` (
+  `ID` INT NOT NULL AUTO_INCREMENT,
+  `Part Number` VARCHAR(64) NOT NULL,
+  `Cabinet/Shelf` VARCHAR(64) NULL,
+  `Drawer` VARCHAR(64) NULL,
+  `Box` VARCHAR(64) NULL,
+  `Stock` INT NOT NULL DEFAULT 0,
+  `Planned Use` INT NOT NULL DEFAULT 0,
+  `On Order` TINYINT(1) NOT NULL DEFAULT 0,
+  `Remark` VARCHAR(255) NULL,
+  PRIMARY KEY (`ID`)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE `Conditioning` (
+  `ID` INT NOT NULL,
+  `Conditioning` VARCHAR(128) NULL,
+  PRIMARY KEY (`ID`)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE `MFGorder` (
+  `MFG Order` INT NOT NULL AUTO_INCREMENT,
+  `PCBA` VARCHAR(64) NOT NULL,
+  `Date` DATE NULL,
+  `Boards Qty` INT NOT NULL DEFAULT 0,
+  `MFG Name` VARCHAR(128) NULL,
+  `Type` VARCHAR(64) NULL,
+  `Offer link` VARCHAR(512) NULL,
+  PRIMARY KEY (`MFG Order`)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE `BL` (
+  `DN N°` INT NOT NULL AUTO_INCREMENT,
+  `MFG Order` INT NOT NULL,
+  `Emission Date` DATE NULL,
+  `Sent` TINYINT(1) NOT NULL DEFAULT 0,
+  PRIMARY KEY (`DN N°`)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE `BOMorder` (
+  `N°` INT NOT NULL AUTO_INCREMENT,
+  `PN` VARCHAR(64) NOT NULL,
+  `DN N°` INT NOT NULL,
+  `Unitary Qty` INT NOT NULL DEFAULT 0,
+  `Delivered Qty` INT NOT NULL DEFAULT 0,
+  `Stock ID` INT NULL,
+  `Returned` TINYINT(1) NOT NULL DEFAULT 0,
+  `SuppliedMFR` TINYINT(1) NOT NULL DEFAULT 0,
+  PRIMARY KEY (`N°`)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
