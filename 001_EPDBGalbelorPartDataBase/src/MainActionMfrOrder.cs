@@ -5,9 +5,8 @@ using System.Windows.Forms;
 using EPDB_GalbelorPartDataBase.Properties;
 using GUI;
 using Tools;
-using Tools.CustomButton;
 using Tools.CustomMessage;
-using Tools.ManageDataBase;
+using static Tools.ManageDataBase;
 
 namespace EPDB_GalbelorPartDataBase
 {

@@ -107,9 +107,9 @@ namespace EPDB_GalbelorPartDataBase
             string l_strBoxDest = m_Main.FormAdd.GetValue("Stock", "Box");
             string l_strStockID = m_Main.FormAdd.GetValue("Stock", "ID");
             // Passes the edited row's ID so that a record only collides with other rows; a
-            // non-zero count means another row already holds this drawer and box, and its ID comes
-            // back in the ref string.
-            l_bOK = (ManageStock.GetStockIDNb (m_Main.DVPELEC, l_strStockID, l_strCabShelfDest, l_strDrawerDest, l_strBoxDest, ref l_strStockIDExisting) == 0);
+            // non-zero count means another row already holds this drawer and box, and its part number
+            // comes back in the out string.
+            l_bOK = (ManageStock.GetStockIDNb (m_Main.DVPELEC, l_strStockID, l_strCabShelfDest, l_strDrawerDest, l_strBoxDest, out l_strStockIDExisting) == 0);
             if (!l_bOK)
             {
                 MessageBox.Show(string.Format ("Stock Location for this PN located in PT also exists in PT for PN [{0}].\nPlease select another PT location...", l_strStockIDExisting), "Add/Modify stock", MessageBoxButtons.OK, MessageBoxIcon.Hand);

@@ -79,6 +79,33 @@ namespace Tools
             }
         }
 
+        /// <summary>
+        /// Name of the column in a request's result: its alias, else its field.
+        /// </summary>
+        public static string ColumnName(Column x_Column)
+        {
+            return string.IsNullOrEmpty(x_Column.Alias) ? x_Column.Field : x_Column.Alias;
+        }
+
+        /// <summary>
+        /// Rows alike in the ColumnConsistence columns become one: their ColumnToCondense values
+        /// joined, CoutingColumn their count.
+        /// </summary>
+        public static DataTable CondenseTable(DataTable x_DataTable, CondensedList x_Condensed)
+        {
+            string l_strCondense = ColumnName(x_Condensed.ColumnToCondense);
+            string[] l_astrKeys = x_Condensed.ColumnConsistence.Select(ColumnName).Where(x_strColumn => x_DataTable.Columns.Contains(x_strColumn)).ToArray();
+            DataTable l_Result = new DataTable();
+            foreach (string l_strKey in l_astrKeys)
+                l_Result.Columns.Add(l_strKey, x_DataTable.Columns[l_strKey].DataType);
+            l_Result.Columns.Add(l_strCondense, typeof(string));
+            l_Result.Columns.Add(ColumnName(x_Condensed.CoutingColumn), typeof(long));
+            foreach (IGrouping<string, DataRow> l_Rows in x_DataTable.Rows.Cast<DataRow>().GroupBy(x_Row => string.Join("\u0001", l_astrKeys.Select(x_strKey => x_Row[x_strKey].ToString()))))
+                l_Result.Rows.Add(l_astrKeys.Select(x_strKey => l_Rows.First()[x_strKey])
+                    .Concat(new object[] { string.Join(", ", l_Rows.Select(x_Row => x_Row[l_strCondense].ToString())), (long)l_Rows.Count() }).ToArray());
+            return l_Result;
+        }
+
         public static string[] DataColumn(DataTable x_DataTable, string x_strColumn)
         {
             if (!x_DataTable.Columns.Contains(x_strColumn))

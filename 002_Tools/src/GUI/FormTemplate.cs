@@ -7,9 +7,5 @@ namespace GUI
     /// </summary>
     public class FormTemplate : Form
     {
-        public FormTemplate()
-        {
-            StartPosition = FormStartPosition.CenterScreen;
-        }
     }
 }

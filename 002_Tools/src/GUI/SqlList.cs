@@ -45,7 +45,11 @@ namespace GUI
                     DoubleClickAction(ModifierKeys);
             };
             m_Grid.SelectionChanged += (x_Sender, x_Args) => ActionOnList.m_ActSelectedIndexChanged();
-            m_Grid.DataBindingComplete += (x_Sender, x_Args) => ActionOnList.m_ActDataBinded();
+            m_Grid.DataBindingComplete += (x_Sender, x_Args) =>
+            {
+                ApplyColumnWidths();
+                ActionOnList.m_ActDataBinded();
+            };
             Controls.Add(m_Grid);
         }
         #endregion
@@ -105,24 +109,31 @@ namespace GUI
                 return;
             }
             Column[] l_Columns = ManageDataTable.OrdereringTable(ManageDataTable.InitDictionnary(Params.Tables)).Select(x_Table => x_Table.Columns[0])
-                .Where(x_Column => m_CurrentDataTable.Columns.Contains(ColumnName(x_Column))).ToArray();
+                .Where(x_Column => m_CurrentDataTable.Columns.Contains(ManageDataTable.ColumnName(x_Column))).ToArray();
             for (int i = 0; i < l_Columns.Length; i++)
-                m_CurrentDataTable.Columns[ColumnName(l_Columns[i])].SetOrdinal(i);
+                m_CurrentDataTable.Columns[ManageDataTable.ColumnName(l_Columns[i])].SetOrdinal(i);
             m_Grid.DataSource = null;
             m_Grid.DataSource = m_CurrentDataTable;
-            foreach (Column l_Column in l_Columns)
+            ApplyColumnWidths();
+        }
+
+        /// <summary>
+        /// Widths from Params (a column of width 0 is hidden), once the grid has its columns.
+        /// </summary>
+        private void ApplyColumnWidths()
+        {
+            if (Params?.Tables == null)
+                return;
+            foreach (Column l_Column in Params.Tables.Where(x_Table => x_Table.Columns != null).SelectMany(x_Table => x_Table.Columns))
             {
-                DataGridViewColumn l_GridColumn = m_Grid.Columns[ColumnName(l_Column)];
+                DataGridViewColumn l_GridColumn = m_Grid.Columns[ManageDataTable.ColumnName(l_Column)];
+                if (l_GridColumn == null)
+                    continue;
                 if (l_Column.Width > 0)
                     l_GridColumn.Width = l_Column.Width;
                 else
                     l_GridColumn.Visible = false;
             }
-        }
-
-        private static string ColumnName(Column x_Column)
-        {
-            return string.IsNullOrEmpty(x_Column.Alias) ? x_Column.Field : x_Column.Alias;
         }
 
         protected virtual void OnDataTableChanged()

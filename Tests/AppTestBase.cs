@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using EPDB_GalbelorPartDataBase;
+using Newtonsoft.Json;
+using Tools;
+
+namespace EPDB.Tests
+{
+    /// <summary>
+    /// The program's main window over the test database; message boxes are answered by the
+    /// test and their texts kept.
+    /// </summary>
+    public abstract class AppTestBase : TestDataBase, IDisposable
+    {
+        private Timer m_TimerAnswer;
+        private Queue<DialogResult> m_Answers = new Queue<DialogResult>();
+        protected List<string> Messages { get; } = new List<string>();
+        protected MainForm Main { get; private set; }
+
+        protected AppTestBase()
+        {
+            m_TimerAnswer = new Timer { Interval = 50 };
+            m_TimerAnswer.Tick += (x_Sender, x_Args) => AnswerMessageBox();
+            m_TimerAnswer.Start();
+        }
+
+        /// <summary>
+        /// The main window as the program starts it, on the test database.
+        /// </summary>
+        protected MainForm StartMainForm()
+        {
+            string l_strDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            JSONParameters l_Params = JsonConvert.DeserializeObject<JSONParameters>(File.ReadAllText(Path.Combine(l_strDirectory, "EPDB_Parameters.json")));
+            l_Params.LogInInformation.Database = c_strTestDataBase;
+            Main = new MainForm(l_Params, new IniParameters(Path.Combine(l_strDirectory, "EPDB.ini")));
+            Main.Show();
+            Application.DoEvents();
+            return Main;
+        }
+
+        /// <summary>
+        /// The next message boxes are answered so, in turn; any other with its first button.
+        /// </summary>
+        protected void Answer(params DialogResult[] x_Answers)
+        {
+            foreach (DialogResult l_Answer in x_Answers)
+                m_Answers.Enqueue(l_Answer);
+        }
+
+        private void AnswerMessageBox()
+        {
+            Form l_Box = Application.OpenForms.Cast<Form>().FirstOrDefault(x_Form => x_Form.Modal && x_Form.Visible);
+            if (l_Box == null)
+                return;
+            Messages.Add(string.Join(" ", l_Box.Controls.Cast<Control>().Where(x_Control => !(x_Control is Button)).Select(x_Control => x_Control.Text).Concat(new[] { l_Box.Text })).Trim());
+            l_Box.DialogResult = m_Answers.Count > 0 ? m_Answers.Dequeue() : l_Box.AcceptButton?.DialogResult ?? DialogResult.OK;
+        }
+
+        /// <summary>
+        /// Clicks the button of that text in the form.
+        /// </summary>
+        protected static void Click(Control x_Form, string x_strText)
+        {
+            Button l_Button = Find<Button>(x_Form).First(x_Button => x_Button.Text == x_strText);
+            Assert(l_Button.Enabled, "button '" + x_strText + "' is disabled");
+            l_Button.PerformClick();
+            Application.DoEvents();
+        }
+
+        private static void Assert(bool x_bCondition, string x_strMessage)
+        {
+            Xunit.Assert.True(x_bCondition, x_strMessage);
+        }
+
+        protected static IEnumerable<T> Find<T>(Control x_Parent) where T : Control
+        {
+            foreach (Control l_Control in x_Parent.Controls)
+            {
+                if (l_Control is T)
+                    yield return (T)l_Control;
+                foreach (T l_Child in Find<T>(l_Control))
+                    yield return l_Child;
+            }
+        }
+
+        protected static T Opened<T>() where T : Form
+        {
+            return Application.OpenForms.OfType<T>().LastOrDefault();
+        }
+
+        public void Dispose()
+        {
+            m_TimerAnswer.Stop();
+            foreach (Form l_Form in Application.OpenForms.Cast<Form>().ToList())
+                l_Form.Close();
+        }
+    }
+}
