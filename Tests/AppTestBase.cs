@@ -17,6 +17,7 @@ namespace EPDB.Tests
     {
         private Timer m_TimerAnswer;
         private Queue<DialogResult> m_Answers = new Queue<DialogResult>();
+        private HashSet<Form> m_Answered = new HashSet<Form>();
         protected List<string> Messages { get; } = new List<string>();
         protected MainForm Main { get; private set; }
 
@@ -52,11 +53,19 @@ namespace EPDB.Tests
 
         private void AnswerMessageBox()
         {
-            Form l_Box = Application.OpenForms.Cast<Form>().FirstOrDefault(x_Form => x_Form.Modal && x_Form.Visible);
+            Form l_Box = Application.OpenForms.Cast<Form>().LastOrDefault(x_Form => x_Form.Modal && x_Form.Visible && !m_Answered.Contains(x_Form));
             if (l_Box == null)
                 return;
-            Messages.Add(string.Join(" ", l_Box.Controls.Cast<Control>().Where(x_Control => !(x_Control is Button)).Select(x_Control => x_Control.Text).Concat(new[] { l_Box.Text })).Trim());
-            l_Box.DialogResult = m_Answers.Count > 0 ? m_Answers.Dequeue() : l_Box.AcceptButton?.DialogResult ?? DialogResult.OK;
+            m_Answered.Add(l_Box);
+            object l_MessageBoxText = l_Box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(l_Box);
+            Messages.Add(string.Join(" ", Find<Label>(l_Box).Select(x_Label => x_Label.Text).Concat(Find<ListBox>(l_Box).SelectMany(x_List => x_List.Items.Cast<object>().Select(x_Item => x_Item.ToString())))
+                .Concat(new[] { l_Box.Text, l_MessageBoxText as string })).Trim());
+            if (m_Answers.Count > 0)
+                l_Box.DialogResult = m_Answers.Dequeue();
+            else if (l_Box.AcceptButton is Button)
+                l_Box.BeginInvoke((Action)((Button)l_Box.AcceptButton).PerformClick);
+            else
+                l_Box.DialogResult = DialogResult.OK;
         }
 
         /// <summary>

@@ -108,9 +108,11 @@ namespace Tools
         /// </summary>
         private static void ExportToPdf(string x_strPath)
         {
+            // the path as the system names it, for a program that Mono's path mapping does not reach
+            x_strPath = Path.GetFullPath(x_strPath.Replace('\\', Path.DirectorySeparatorChar));
             try
             {
-                ProcessStartInfo l_Info = new ProcessStartInfo("soffice", string.Format("--headless --convert-to pdf --outdir \"{0}\" \"{1}\"", Path.GetDirectoryName(Path.GetFullPath(x_strPath)), x_strPath))
+                ProcessStartInfo l_Info = new ProcessStartInfo("soffice", string.Format("--headless --convert-to pdf --outdir \"{0}\" \"{1}\"", Path.GetDirectoryName(x_strPath), x_strPath))
                 {
                     UseShellExecute = false,
                     CreateNoWindow = true
