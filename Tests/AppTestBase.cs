@@ -31,12 +31,13 @@ namespace EPDB.Tests
         /// <summary>
         /// The main window as the program starts it, on the test database.
         /// </summary>
-        protected MainForm StartMainForm()
+        protected MainForm StartMainForm(IniParameters x_Ini = null)
         {
             string l_strDirectory = AppDomain.CurrentDomain.BaseDirectory;
             JSONParameters l_Params = JsonConvert.DeserializeObject<JSONParameters>(File.ReadAllText(Path.Combine(l_strDirectory, "EPDB_Parameters.json")));
             l_Params.LogInInformation.Database = c_strTestDataBase;
-            Main = new MainForm(l_Params, new IniParameters(Path.Combine(l_strDirectory, "EPDB.ini")));
+            l_Params.Applications.CadenceInstallDir = Path.Combine(RootPath, "stubs") + "/";
+            Main = new MainForm(l_Params, x_Ini ?? new IniParameters(Path.Combine(l_strDirectory, "EPDB.ini")));
             Main.Show();
             Application.DoEvents();
             return Main;
@@ -93,6 +94,37 @@ namespace EPDB.Tests
                 foreach (T l_Child in Find<T>(l_Control))
                     yield return l_Child;
             }
+        }
+
+        protected MainTab ShowTab(MainTab x_Tab)
+        {
+            ((TabControl)x_Tab.Parent).SelectedTab = x_Tab;
+            Application.DoEvents();
+            return x_Tab;
+        }
+
+        /// <summary>
+        /// Selects the row whose column holds the value.
+        /// </summary>
+        protected static void Select(GUI.SqlList x_List, string x_strColumn, string x_strValue)
+        {
+            x_List.GoToRow(Array.IndexOf(x_List.GetColumn(x_strColumn), x_strValue), true);
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Writes the add/modify form.
+        /// </summary>
+        protected static void Send(GUI.AddInDataBase x_Form)
+        {
+            ((Button)x_Form.Controls.Find("m_BtnSend", true).Single()).PerformClick();
+            Application.DoEvents();
+        }
+
+        protected string Value(string x_strRequest)
+        {
+            System.Data.DataTable l_Result = Query(x_strRequest);
+            return l_Result.Rows.Count == 0 ? null : l_Result.Rows[0][0].ToString();
         }
 
         protected static T Opened<T>() where T : Form

@@ -51,9 +51,7 @@ namespace EPDB.Tests
         public void TabButton_OpensItsScreenWithData(int x_iTab, string x_strButton, System.Type x_FormType)
         {
             MainForm l_Main = StartMainForm();
-            MainTab l_Tab = new[] { l_Main.MTabPN, l_Main.MTabMPN, l_Main.MTabCase, l_Main.MTabPCBA }[x_iTab];
-            ((TabControl)l_Tab.Parent).SelectedTab = l_Tab;
-            Application.DoEvents();
+            MainTab l_Tab = ShowTab(new[] { l_Main.MTabPN, l_Main.MTabMPN, l_Main.MTabCase, l_Main.MTabPCBA }[x_iTab]);
 
             Click(l_Tab, x_strButton);
 

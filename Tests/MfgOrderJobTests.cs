@@ -15,8 +15,7 @@ namespace EPDB.Tests
         private AddInDataBase SendForm(AddInDataBase x_Form, string x_strField, string x_strValue)
         {
             x_Form.SetValue("MFGorder", x_strField, x_strValue);
-            ((Button)x_Form.Controls.Find("m_BtnSend", true).Single()).PerformClick();
-            Application.DoEvents();
+            Send(x_Form);
             return x_Form;
         }
 

@@ -53,9 +53,7 @@ namespace EPDB.Tests
         protected ManufacturingOrder OpenOrder(int x_iDNRow = 0)
         {
             StartMainForm();
-            ((TabControl)Main.MTabPCBA.Parent).SelectedTab = Main.MTabPCBA;
-            Application.DoEvents();
-            Click(Main.MTabPCBA, "Manufacturing order");
+            Click(ShowTab(Main.MTabPCBA), "Manufacturing order");
             SelectDN(x_iDNRow);
             return Order;
         }
@@ -83,15 +81,7 @@ namespace EPDB.Tests
 
         protected void SelectPN(string x_strPartNumber)
         {
-            int l_iRow = System.Array.IndexOf(Order.m_SqlListDelivery.GetColumn("Part Number"), x_strPartNumber);
-            Order.m_SqlListDelivery.GoToRow(l_iRow, true);
-            Application.DoEvents();
-        }
-
-        protected string Value(string x_strRequest)
-        {
-            DataTable l_Result = Query(x_strRequest);
-            return l_Result.Rows.Count == 0 ? null : l_Result.Rows[0][0].ToString();
+            Select(Order.m_SqlListDelivery, "Part Number", x_strPartNumber);
         }
     }
 }
