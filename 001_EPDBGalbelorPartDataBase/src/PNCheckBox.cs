@@ -238,7 +238,7 @@ namespace EPDB_GalbelorPartDataBase
             // m_lbRequired
             // 
             this.m_lbRequired.AutoSize = true;
-            this.m_lbRequired.Location = new Point(190, 12);
+            this.m_lbRequired.Location = new Point(215, 12);
             this.m_lbRequired.Name = "m_lbRequired";
             this.m_lbRequired.TabIndex = 1;
             this.m_lbRequired.Text = "0";
@@ -254,7 +254,7 @@ namespace EPDB_GalbelorPartDataBase
             // m_lbPrepared
             // 
             this.m_lbPrepared.AutoSize = true;
-            this.m_lbPrepared.Location = new Point(190, 40);
+            this.m_lbPrepared.Location = new Point(215, 40);
             this.m_lbPrepared.Name = "m_lbPrepared";
             this.m_lbPrepared.TabIndex = 3;
             this.m_lbPrepared.Text = "0";
@@ -270,20 +270,20 @@ namespace EPDB_GalbelorPartDataBase
             // m_TBTaken
             // 
             this.m_TBTaken.iValue = 0;
-            this.m_TBTaken.Location = new Point(190, 66);
+            this.m_TBTaken.Location = new Point(215, 66);
             this.m_TBTaken.Name = "m_TBTaken";
             this.m_TBTaken.Size = new Size(59, 20);
             this.m_TBTaken.TabIndex = 5;
             // 
             // m_PanelBtnTextBox
             // 
-            this.m_PanelBtnTextBox.Location = new Point(258, 3);
+            this.m_PanelBtnTextBox.Location = new Point(280, 3);
             this.m_PanelBtnTextBox.Name = "m_PanelBtnTextBox";
             this.m_PanelBtnTextBox.TabIndex = 6;
             // 
             // m_PanelBtnRight
             // 
-            this.m_PanelBtnRight.Location = new Point(380, 3);
+            this.m_PanelBtnRight.Location = new Point(400, 3);
             this.m_PanelBtnRight.Name = "m_PanelBtnRight";
             this.m_PanelBtnRight.TabIndex = 7;
             // 
