@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using GUI;
@@ -13,7 +12,6 @@ namespace EPDB_GalbelorPartDataBase
     public class PCBADetails : FormTemplate
     {
         #region Members
-        private ManageDataBase m_ConnectedDataBase;
         private string m_strPCBA;
         private CondensedList m_ParamsCondensed;
         private CreateButtonArea m_BtnAreaTitle;
@@ -33,7 +31,6 @@ namespace EPDB_GalbelorPartDataBase
         {
             m_Filter = new ManageInsert(x_ParamsFilterBOM);
             InitializeComponent();
-            m_ConnectedDataBase = x_DataBase;
             m_strPCBA = x_strPCBA;
             m_ParamsCondensed = x_ParamsCondensed;
             Dictionary<string, string> l_WildChar = new Dictionary<string, string> { { "$CurrentPCB", x_strPCBA } };
@@ -86,9 +83,7 @@ namespace EPDB_GalbelorPartDataBase
         /// </summary>
         private void RefreshBOM()
         {
-            string l_strCondition = m_Filter.GetCondition();
-            DataTable l_DataTable = m_ConnectedDataBase.SendRequest(l_strCondition == "" ? MySQLRequestCreator.SelectInMultitable(m_SqlListBOM.Params) : MySQLRequestCreator.SelectInMultitable(m_SqlListBOM.Params, l_strCondition));
-            m_SqlListBOM.CurrentDataTable = ManageDataTable.CondenseTable(l_DataTable, m_ParamsCondensed);
+            m_SqlListBOM.CurrentDataTable = ManageDataTable.CondenseTable(m_SqlListBOM.RequestData(m_Filter.GetCondition()), m_ParamsCondensed);
             m_SqlListBOM.AdjustSize(new Size(ClientSize.Width - m_PanelBtnBottom.Width, 450));
         }
 

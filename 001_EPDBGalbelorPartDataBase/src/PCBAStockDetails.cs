@@ -92,9 +92,7 @@ namespace EPDB_GalbelorPartDataBase
         public void UpdateParams()
         {
             Utils.WaitCursor();
-            string l_strRequest = m_TBCriteria.Text == "" ? MySQLRequestCreator.SelectInMultitable(m_SqlListPCBAStock.Params)
-                : MySQLRequestCreator.SelectInMultitable(m_SqlListPCBAStock.Params, MySQLRequestCreator.CreateCondition("BOM", "Part Number", m_TBCriteria.Text));
-            DataTable l_DataTable = m_ConnectedDataBase.SendRequest(l_strRequest);
+            DataTable l_DataTable = m_SqlListPCBAStock.RequestData(m_TBCriteria.Text == "" ? null : MySQLRequestCreator.CreateCondition("BOM", "Part Number", m_TBCriteria.Text));
             l_DataTable.PrimaryKey = new DataColumn[] { l_DataTable.Columns["Part Number"] };
             l_DataTable = ManageDataTable.ConvertToInt64(l_DataTable);
             DataTable l_tbStock = m_StockManagement.SumStockPN(ManageDataTable.DataColumn(l_DataTable, "Part Number"), CheckState.Unchecked);

@@ -13,7 +13,6 @@ namespace EPDB_GalbelorPartDataBase
     public class SearchPNinPCBA : FormTemplate
     {
         #region Members
-        private ManageDataBase m_ConnectedDataBase;
         private SqlListParameters m_ParamsList;
         private CondensedList m_ParamsCondensed;
         private string m_strPartNumber;
@@ -32,7 +31,6 @@ namespace EPDB_GalbelorPartDataBase
         {
             m_Filter = new ManageInsert(x_ParamsFilter);
             InitializeComponent();
-            m_ConnectedDataBase = x_DataBase;
             m_ParamsList = x_ParamsList;
             m_ParamsCondensed = x_ParamsCondensed;
 
@@ -80,8 +78,7 @@ namespace EPDB_GalbelorPartDataBase
         public void RefreshList(string x_strCondition)
         {
             m_SmartSqlList.Params = Utils.ChangeSqlListParameters(m_ParamsList, new Dictionary<string, string> { { "$CurrentPN", m_strPartNumber } }).SqlList;
-            string l_strRequest = string.IsNullOrEmpty(x_strCondition) ? MySQLRequestCreator.SelectInMultitable(m_SmartSqlList.Params) : MySQLRequestCreator.SelectInMultitable(m_SmartSqlList.Params, x_strCondition);
-            DataTable l_DataTable = m_ConnectedDataBase.SendRequest(l_strRequest);
+            DataTable l_DataTable = m_SmartSqlList.RequestData(x_strCondition);
             m_SmartSqlList.CurrentDataTable = m_bCondensed ? ManageDataTable.CondenseTable(l_DataTable, m_ParamsCondensed) : l_DataTable;
             m_SmartSqlList.AdjustSize(new Size(ClientSize.Width, 350));
             m_PanelBtnArea.Location = new Point(10, m_SmartSqlList.Bottom + 10);

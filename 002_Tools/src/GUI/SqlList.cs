@@ -154,12 +154,20 @@ namespace GUI
         }
 
         /// <summary>
+        /// The rows of Params with an extra condition ("" or null: none).
+        /// </summary>
+        public DataTable RequestData(string x_strCondition)
+        {
+            string l_strRequest = string.IsNullOrEmpty(x_strCondition) ? MySQLRequestCreator.SelectInMultitable(Params) : MySQLRequestCreator.SelectInMultitable(Params, x_strCondition);
+            return ConnectedDataBase.SendRequest(l_strRequest);
+        }
+
+        /// <summary>
         /// Shows the rows of Params with an extra condition ("" or null: none).
         /// </summary>
         public void RefreshData(string x_strCondition)
         {
-            string l_strRequest = string.IsNullOrEmpty(x_strCondition) ? MySQLRequestCreator.SelectInMultitable(Params) : MySQLRequestCreator.SelectInMultitable(Params, x_strCondition);
-            CurrentDataTable = ConnectedDataBase.SendRequest(l_strRequest);
+            CurrentDataTable = RequestData(x_strCondition);
         }
 
         /// <summary>
