@@ -105,7 +105,11 @@ namespace EPDB_GalbelorPartDataBase
 
         private int PreparedQty
         {
-            get { return Preparation == null ? 0 : Convert.ToInt32(Preparation["Delivered Qty"]); }
+            get
+            {
+                DataRow l_Preparation = Preparation;
+                return l_Preparation == null ? 0 : Convert.ToInt32(l_Preparation["Delivered Qty"]);
+            }
         }
 
         private int SelectedStock
