@@ -112,15 +112,6 @@ namespace EPDB.Tests
             Application.DoEvents();
         }
 
-        /// <summary>
-        /// Writes the add/modify form.
-        /// </summary>
-        protected static void Send(GUI.AddInDataBase x_Form)
-        {
-            ((Button)x_Form.Controls.Find("m_BtnSend", true).Single()).PerformClick();
-            Application.DoEvents();
-        }
-
         protected string Value(string x_strRequest)
         {
             System.Data.DataTable l_Result = Query(x_strRequest);

@@ -114,11 +114,6 @@ namespace EPDB.Tests
             return new AddInDataBase(DataBase, l_Params, x_Form => x_Form.SetValue("PartNumber", "Case", "SOT23"));
         }
 
-        private static void Send(AddInDataBase x_Form)
-        {
-            ((Button)x_Form.Controls.Find("m_BtnSend", true).Single()).PerformClick();
-        }
-
         private string Row(string x_strPartNumber)
         {
             DataTable l_Row = Query(MySQLRequestCreator.SelectAllInTable("PartNumber", MySQLRequestCreator.CreateCondition("PartNumber", "Part Number", x_strPartNumber)));

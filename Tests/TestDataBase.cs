@@ -1,6 +1,8 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using MySqlConnector;
 using Tools;
 using Xunit;
@@ -64,6 +66,15 @@ namespace EPDB.Tests
         protected void Insert(string x_strTable, params string[] x_astrFieldValues)
         {
             Exec(MySQLRequestCreator.InsertInTable(x_strTable, x_astrFieldValues));
+        }
+
+        /// <summary>
+        /// Writes the add/modify form.
+        /// </summary>
+        protected static void Send(GUI.AddInDataBase x_Form)
+        {
+            ((Button)x_Form.Controls.Find("m_BtnSend", true).Single()).PerformClick();
+            Application.DoEvents();
         }
 
         protected DataTable Query(string x_strRequest)
