@@ -118,6 +118,31 @@ namespace EPDB.Tests
             return l_Result.Rows.Count == 0 ? null : l_Result.Rows[0][0].ToString();
         }
 
+        /// <summary>
+        /// A recording xdg-open first in PATH; the files handed to it go to the returned log.
+        /// </summary>
+        protected static string RecordOpener()
+        {
+            string l_strBin = "/tmp/epdb_opener";
+            Directory.CreateDirectory(l_strBin);
+            File.Delete(l_strBin + "/opened.log");
+            File.WriteAllText(l_strBin + "/xdg-open", "#!/bin/sh\necho \"$1\" >> " + l_strBin + "/opened.log\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + l_strBin + "/xdg-open").WaitForExit();
+            if (!Environment.GetEnvironmentVariable("PATH").StartsWith(l_strBin))
+                Environment.SetEnvironmentVariable("PATH", l_strBin + ":" + Environment.GetEnvironmentVariable("PATH"));
+            return l_strBin + "/opened.log";
+        }
+
+        /// <summary>
+        /// The lines of a log that another program writes, once it holds that many or after 5 s.
+        /// </summary>
+        protected static string[] ReadLog(string x_strLog, int x_iLines)
+        {
+            for (int i = 0; i < 50 && (!File.Exists(x_strLog) || File.ReadAllLines(x_strLog).Length < x_iLines); i++)
+                System.Threading.Thread.Sleep(100);
+            return File.Exists(x_strLog) ? File.ReadAllLines(x_strLog) : new string[0];
+        }
+
         protected static T Opened<T>() where T : Form
         {
             return Application.OpenForms.OfType<T>().LastOrDefault();

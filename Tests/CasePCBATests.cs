@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using EPDB_GalbelorPartDataBase;
 using GUI;
@@ -83,11 +82,15 @@ namespace EPDB.Tests
         [Fact]
         public void CaseView_OpensItsFilesAndCopiesItsTexts()
         {
+            string l_strLog = RecordOpener();
+            foreach (string l_strFile in new[] { "a.pdf", "b.pdf", "r0603.png" })
+                File.WriteAllText(c_strFiles + "/" + l_strFile, "");
             AddInDataBase l_Case = OpenCase("View case (DClic)");
 
             Click(l_Case, "Datasheet");
             Click(l_Case, "Image");
-            Assert.Equal(new[] { "a.pdf", "b.pdf", "r0603.png" }, Messages.Select(x_Text => x_Text.Split('\'')[1]).Select(Path.GetFileName));
+            Assert.Equal(new[] { c_strFiles + "/a.pdf", c_strFiles + "/b.pdf", c_strFiles + "/r0603.png" }, ReadLog(l_strLog, 3).OrderBy(x_Line => x_Line));
+            Assert.Empty(Messages);
             foreach (string[] l_Copy in new[] { new[] { "Clipboard Comment", "Resistor 0603" }, new[] { "Clipboard Image", c_strFiles + "/r0603.png" }, new[] { "Clipboard Path", c_strFiles + "/r0603.dra" }, new[] { "Clipboard Case", "R0603" } })
             {
                 Click(l_Case, l_Copy[0]);
@@ -107,10 +110,8 @@ namespace EPDB.Tests
             foreach (string l_strButton in new[] { "Allegro view...", "Allegro ALT view...", "Allegro Edit...", "Allegro ALT Edit..." })
                 Click(l_Case, l_strButton);
 
-            for (int i = 0; i < 50 && (!File.Exists(l_strLog) || File.ReadAllLines(l_strLog).Length < 4); i++)
-                Thread.Sleep(100);
             Assert.Equal(new[] { "allegro r0603.dra", "allegro r0603_alt.dra", "allegro_free_viewer r0603.dra", "allegro_free_viewer r0603_alt.dra" },
-                File.ReadAllLines(l_strLog).Select(x_Line => x_Line.Split(' ')[2] + " " + Path.GetFileName(x_Line.Split(' ')[3])).OrderBy(x_Line => x_Line));
+                ReadLog(l_strLog, 4).Select(x_Line => x_Line.Split(' ')[2] + " " + Path.GetFileName(x_Line.Split(' ')[3])).OrderBy(x_Line => x_Line));
         }
 
         [Fact]

@@ -70,12 +70,18 @@ namespace EPDB.Tests
         [Fact]
         public void ViewOffer_OpensTheOfferLinkOfTheOrder()
         {
-            Insert("MFGorder", "MFG Order=2", "PCBA=B1", "Boards Qty=1", "Offer link=/tmp/epdb_tests/no_offer.pdf");
+            string l_strLog = RecordOpener();
+            File.WriteAllText(c_strPCBPath + "/offer.pdf", "");
+            Insert("MFGorder", "MFG Order=2", "PCBA=B1", "Boards Qty=1", "Offer link=" + c_strPCBPath + "/offer.pdf");
             OpenOrder(2);
 
             Click(Order, "View Offer");
+            Assert.Equal(new[] { c_strPCBPath + "/offer.pdf" }, ReadLog(l_strLog, 1));
+            Assert.Empty(Messages);
 
-            Assert.Contains(Messages, x_Text => x_Text.Contains("/tmp/epdb_tests/no_offer.pdf"));
+            Exec("UPDATE `MFGorder` SET `Offer link`='/tmp/epdb_tests/no_offer.pdf' WHERE `MFG Order`=2");
+            Click(Order, "View Offer");
+            Assert.Contains(Messages, x_Text => x_Text.Contains("'/tmp/epdb_tests/no_offer.pdf' does not exist"));
         }
 
         [Fact]

@@ -35,7 +35,10 @@ namespace Tools
             }
             try
             {
-                Process.Start(new ProcessStartInfo(x_strPath) { UseShellExecute = true });
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                    Process.Start(new ProcessStartInfo("xdg-open", "\"" + x_strPath + "\"") { UseShellExecute = false });
+                else
+                    Process.Start(new ProcessStartInfo(x_strPath) { UseShellExecute = true });
             }
             catch (Exception l_Exception)
             {
