@@ -68,6 +68,36 @@ namespace EPDB.Tests
         }
 
         [Fact]
+        public void CheckPrepared_PartsOfASecondLocationGoBackWhereTheyWereTaken()
+        {
+            Insert("Stock", "ID=5", "Part Number=P1", "Cabinet/Shelf=B", "Drawer=2", "Box=3", "Stock=30");
+            PNCheckBox l_Check = OpenCheck("P1");
+            Select(Find<SqlList>(l_Check).Single(), "ID", "5");
+            Quantity(l_Check).iValue = 4;
+            Click(l_Check, "OK");
+            SelectPN("P1");
+            Click(Order, "Check prepared PNs");
+            l_Check = Opened<PNCheckBox>();
+            Click(l_Check, "Get 1st prep.");
+            Select(Find<SqlList>(l_Check).Single(), "ID", "1");
+            Quantity(l_Check).iValue = 10;
+            Click(l_Check, "OK");
+            Assert.Equal("4:5 10:1", Value("SELECT GROUP_CONCAT(CONCAT(`Delivered Qty`, ':', `Stock ID`) ORDER BY `N°` SEPARATOR ' ') FROM `BOMorder` WHERE `PN`='P1' AND `DN N°`=2"));
+
+            QtyFilter("In prep. only");
+            foreach (string l_strPreparation in new[] { "4", "5" })
+            {
+                Select(Order.m_SqlListDelivery, "N°", l_strPreparation);
+                Click(Order, "Check prepared PNs");
+                Click(Opened<PNCheckBox>(), "Back all");
+                Select(Find<SqlList>(Opened<PNCheckBox>()).Single(), "ID", "1"); // a put-back ignores the selection
+                Click(Opened<PNCheckBox>(), "OK");
+            }
+
+            Assert.Equal("100:30", Value("SELECT GROUP_CONCAT(`Stock` ORDER BY `ID` SEPARATOR ':') FROM `Stock` WHERE `ID` IN (1, 5)"));
+        }
+
+        [Fact]
         public void CheckPrepared_RefusesWhatTheLocationOrThePreparationLacks()
         {
             PNCheckBox l_Check = OpenCheck("P2");

@@ -182,12 +182,15 @@ namespace EPDB_GalbelorPartDataBase
 
         /// <summary>
         /// The selected location's stock falls by the quantity taken, which goes into the
-        /// preparation (a new one when there is none); false, after a message, when the location
-        /// lacks the quantity or a return exceeds the preparation.
+        /// preparation (a new one when there is none or when it holds parts of another location);
+        /// a put-back goes to the preparation's own location. False, after a message, when the
+        /// location lacks the quantity or a return exceeds the preparation.
         /// </summary>
         public bool UpdateStock()
         {
             int l_iTaken = m_TBTaken.iValue;
+            if (l_iTaken < 0)
+                SelectPreparationLocation();
             string l_strStockID = m_SqlListStock.GetData("ID");
             int l_iPrepared = PreparedQty;
             if (l_strStockID == null)
@@ -207,7 +210,8 @@ namespace EPDB_GalbelorPartDataBase
             }
 
             m_ConnectedDataBase.SendRequest(MySQLRequestCreator.UpdateTable("Stock", new[] { "Stock=" + (SelectedStock - l_iTaken) }, MySQLRequestCreator.CreateCondition("Stock", "ID", l_strStockID)), ManageDataBase.Access.Write);
-            if (Preparation != null)
+            DataRow l_Preparation = Preparation;
+            if (l_Preparation != null && (l_iPrepared == 0 || l_iTaken <= 0 || l_Preparation["Stock ID"].ToString() == l_strStockID))
                 m_ConnectedDataBase.SendRequest(MySQLRequestCreator.UpdateTable("BOMorder", new[] { "Delivered Qty=" + (l_iPrepared + l_iTaken), "Stock ID=" + l_strStockID }, MySQLRequestCreator.CreateCondition("BOMorder", "N°", m_iBOMorderID.ToString())), ManageDataBase.Access.Write);
             else
                 m_ConnectedDataBase.SendRequest(MySQLRequestCreator.InsertInTable("BOMorder", new[] { "PN=" + m_strPartNumber, "N°=NULL", "DN N°=" + m_strDN,
