@@ -103,15 +103,6 @@ namespace EPDB_GalbelorPartDataBase
             }
         }
 
-        private int PreparedQty
-        {
-            get
-            {
-                DataRow l_Preparation = Preparation;
-                return l_Preparation == null ? 0 : Convert.ToInt32(l_Preparation["Delivered Qty"]);
-            }
-        }
-
         private int SelectedStock
         {
             get { return Utils.StringToInt(m_SqlListStock.GetData("Stock")); }
@@ -127,13 +118,19 @@ namespace EPDB_GalbelorPartDataBase
             string l_strOnOrder = m_CheckBoxOnOrder.CheckState == CheckState.Indeterminate ? null : MySQLRequestCreator.CreateCondition("Stock", "On Order", m_CheckBoxOnOrder.CheckState == CheckState.Checked ? "1" : "0");
             m_SqlListStock.RefreshData(l_strOnOrder);
             m_SqlListStock.AdjustSize(new Size(ClientSize.Width, 150));
-            m_lbPrepared.Text = PreparedQty.ToString();
-            SelectPreparationLocation();
+            DataRow l_Preparation = Preparation;
+            m_lbPrepared.Text = PreparedQty(l_Preparation).ToString();
+            SelectPreparationLocation(l_Preparation);
         }
 
-        private void SelectPreparationLocation()
+        private static int PreparedQty(DataRow x_Preparation)
         {
-            int l_iRow = Array.IndexOf(m_SqlListStock.GetColumn("ID"), Preparation?["Stock ID"].ToString());
+            return x_Preparation == null ? 0 : Convert.ToInt32(x_Preparation["Delivered Qty"]);
+        }
+
+        private void SelectPreparationLocation(DataRow x_Preparation)
+        {
+            int l_iRow = Array.IndexOf(m_SqlListStock.GetColumn("ID"), x_Preparation?["Stock ID"].ToString());
             if (l_iRow >= 0)
                 m_SqlListStock.GoToRow(l_iRow, true);
         }
@@ -159,8 +156,9 @@ namespace EPDB_GalbelorPartDataBase
         /// </summary>
         public void GetBackAll()
         {
-            SelectPreparationLocation();
-            m_TBTaken.iValue = -PreparedQty;
+            DataRow l_Preparation = Preparation;
+            SelectPreparationLocation(l_Preparation);
+            m_TBTaken.iValue = -PreparedQty(l_Preparation);
         }
 
         /// <summary>
@@ -189,10 +187,11 @@ namespace EPDB_GalbelorPartDataBase
         public bool UpdateStock()
         {
             int l_iTaken = m_TBTaken.iValue;
+            DataRow l_Preparation = Preparation;
             if (l_iTaken < 0)
-                SelectPreparationLocation();
+                SelectPreparationLocation(l_Preparation);
             string l_strStockID = m_SqlListStock.GetData("ID");
-            int l_iPrepared = PreparedQty;
+            int l_iPrepared = PreparedQty(l_Preparation);
             if (l_strStockID == null)
             {
                 MessageBox.Show("Please select a stock location in the list", "Check PN", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -210,7 +209,6 @@ namespace EPDB_GalbelorPartDataBase
             }
 
             m_ConnectedDataBase.SendRequest(MySQLRequestCreator.UpdateTable("Stock", new[] { "Stock=" + (SelectedStock - l_iTaken) }, MySQLRequestCreator.CreateCondition("Stock", "ID", l_strStockID)), ManageDataBase.Access.Write);
-            DataRow l_Preparation = Preparation;
             if (l_Preparation != null && (l_iPrepared == 0 || l_iTaken <= 0 || l_Preparation["Stock ID"].ToString() == l_strStockID))
                 m_ConnectedDataBase.SendRequest(MySQLRequestCreator.UpdateTable("BOMorder", new[] { "Delivered Qty=" + (l_iPrepared + l_iTaken), "Stock ID=" + l_strStockID }, MySQLRequestCreator.CreateCondition("BOMorder", "N°", m_iBOMorderID.ToString())), ManageDataBase.Access.Write);
             else
