@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using EPDB_GalbelorPartDataBase;
 using GUI;
+using Tools;
 using Xunit;
 
 namespace EPDB.Tests
@@ -203,6 +204,7 @@ namespace EPDB.Tests
             Assert.Equal("R-0001", Opened<PNStockView>().m_strPartNumberSelected);
             Click(l_Details, "Print...");
             Assert.Equal(new[] { "PCB-100_Stock_Details.xls" }, Directory.GetFiles(c_strFiles + "/PCB-100/Stock").Select(Path.GetFileName));
+            Assert.True(ManageStock.ExportTable(l_Details.m_SqlListPCBAStock.CurrentDataTable, new ExportExcel(), c_strFiles + "/PCB-100/Stock", false, "Again"));
             Click(l_Details, "Clear filter (S+DClic)");
             Assert.Equal(2, l_Details.m_SqlListPCBAStock.TotalRow);
             Click(l_Details, "Manufacturing order...");

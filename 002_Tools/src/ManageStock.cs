@@ -283,6 +283,7 @@ namespace Tools
                             ManageExcel.Open(x_strPath);
                             ManageExcel.WriteDataTable(new[] { x_DataTable }, x_strPath, x_Params.WidthColumn, x_Params.TitleText, x_Params.StyleTitle, ManageDataTable.GetColumnName(x_DataTable), x_Params.StyleHeader, x_Params.StyleHeaderTable, x_bExportToPDF, x_Params.RightHeaderPDF, x_Params.LeftHeaderPDF, x_Params.RightFooterPDF, x_Params.LeftFooterPDF);
                             ManageExcel.Close();
+                            bReturnValue = true;
                         }
                     }
                     catch

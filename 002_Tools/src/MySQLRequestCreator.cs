@@ -295,8 +295,7 @@ namespace Tools
                             l_bEndDefault = false;
                         }
                     }
-                    x_strField = x_strField.Replace("(DEFAULT)", "");
-                    x_strField = x_strField.TrimEnd(l_strManagedDefault.ToCharArray());
+                    x_strField = x_strField.Split(new string[] { "(DEFAULT)" }, StringSplitOptions.None)[0];
                 }
                 if (x_strField.Contains("(COUNT)"))
                 {
@@ -350,7 +349,7 @@ namespace Tools
                     l_strManagedSum += string.Format("IF({0},{1},{2})", l_strField[0], l_strField[1], l_strField[2]);
                 }
                 else if (l_strManagedSum.Contains("IFNULL"))
-                    l_strManagedSum += "`" + (x_strField.Contains('.') ? "" : string.Format("{0}.", x_strTable)) + x_strField.Replace("(DEFAULT)", "").TrimEnd(l_strManagedDefault.ToCharArray());
+                    l_strManagedSum += "`" + (x_strField.Contains('.') ? "" : string.Format("{0}.", x_strTable)) + x_strField.Replace("(DEFAULT)", "");
                 else if (l_strManagedSum.Contains("SUM"))
                     l_strManagedSum += x_strField.Replace("(SUM)", "`)");
                 else
@@ -423,7 +422,7 @@ namespace Tools
                         if (CheckCharOperation(x_strField1))
                             l_strCondition += ManageCharOperation(x_strTable1.TrimStart(new char[] { '$' }), x_strField1);
                         else
-                            l_strCondition += string.Format("'{0}'", x_strField1);
+                            l_strCondition += string.Format("'{0}'", EscapeLiteral(x_strField1));
                     }
                     else
                         l_strCondition += string.Format("`{0}`.`{1}`", x_strTable1, x_strField1);
@@ -433,7 +432,7 @@ namespace Tools
                         if (CheckCharOperation(x_strField2))
                             l_strCondition += ManageCharOperation(x_strTable2.TrimStart(new char[] { '$' }), x_strField2);
                         else
-                            l_strCondition += string.Format("'{0}'", x_strField2);
+                            l_strCondition += string.Format("'{0}'", EscapeLiteral(x_strField2));
                     }
                     else
                         l_strCondition += string.Format("`{0}`.`{1}`", x_strTable2, x_strField2);
@@ -530,8 +529,8 @@ namespace Tools
             bool l_b_VoidCond = l_strConditionTraduit.Contains("!VOID");
             if (l_bVoidCond && !l_b_VoidCond)
                 l_strConditionTraduit = l_strConditionTraduit.Replace("VOID", "VOID|");
-            else if(l_b_VoidCond && !l_bVoidCond)
-                l_strConditionTraduit = l_strConditionTraduit.Replace("!VOID", "!VOID|!");
+            else if(l_b_VoidCond)
+                l_strConditionTraduit = l_strConditionTraduit.Replace("!VOID", "!VOID&!");
             string l_strField = "";
             if (x_strField.Contains('.'))
                 if (Global.DataTableField != null && Global.DataTableField.Keys.Contains(x_strField.Split(new char[] { '.' })[0]))
@@ -917,7 +916,7 @@ namespace Tools
         public static string DeleteTableRowFromFieldValue(string x_strTable, string x_strFieldValue)
         {
             string l_strRequest = string.Format("DELETE FROM `{0}` WHERE ", x_strTable);
-            l_strRequest += CreateCondition(x_strTable, x_strFieldValue.Split('=')[0], x_strFieldValue.Split('=')[1]);
+            l_strRequest += CreateCondition(x_strTable, x_strFieldValue.Split(new char[] { '=' }, 2)[0], x_strFieldValue.Split(new char[] { '=' }, 2)[1]);
             return l_strRequest + ";";
         }
         public static string DeleteTableRowFromCond(string x_strTable, string x_strCondition)
@@ -1059,7 +1058,7 @@ namespace Tools
         /// <param name="x_strDefault">Default value</param>
         public static string NewTable(string x_strTableName, string x_strFieldName, string x_strType, bool l_bAllowNull, string x_strDefault)
         {
-            return string.Format("CREATE TABLE `{0}`({1})ENGINE=INNODB;", x_strTableName, NewField("Not important", x_strFieldName, x_strType, l_bAllowNull, x_strDefault).Split(new string[] { "ADD" }, StringSplitOptions.None)[1].Trim().TrimEnd(';'));
+            return string.Format("CREATE TABLE `{0}`({1})ENGINE=INNODB;", x_strTableName, NewField("Not important", x_strFieldName, x_strType, l_bAllowNull, x_strDefault).Split(new string[] { "ADD" }, 2, StringSplitOptions.None)[1].Trim().TrimEnd(';'));
         }
         /// <summary>
         /// Set the field auto increment

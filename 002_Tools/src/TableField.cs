@@ -5,7 +5,7 @@ namespace Tools
     [Serializable]
     public class TableField
     {
-        public string ToString()
+        public override string ToString()
         {
             string rv = "";
 
@@ -25,7 +25,7 @@ namespace Tools
     [Serializable]
     public class OrderBy
     {
-        public string ToString()
+        public override string ToString()
         {
             string rv = "";
 
