@@ -226,6 +226,24 @@ namespace EPDB.Tests
 
             Assert.Equal("P2", Opened<PNreturnBox>().CurrentPartNumber);
             Assert.Equal("105", Value("SELECT `Stock` FROM `Stock` WHERE `ID`=1"));
+            Order.Close();
+            Click(Opened<PNreturnBox>(), "Next");
+            Assert.Null(Opened<PNreturnBox>());
+            Assert.Contains("The form Manufacturing order has been closed", Messages.Last());
+        }
+
+        [Fact]
+        public void ReturnPNs_ANewLocationTakesTheQuantity()
+        {
+            Exec("UPDATE `Stock` SET `On Order`=1 WHERE `ID`=1");
+            PNreturnBox l_Return = OpenReturn();
+            Assert.False(Quantity(l_Return).Enabled);
+
+            Click(l_Return, "New Location");
+            Main.FormAdd.SetValue("Stock", "Cabinet/Shelf", "C");
+            Send(Main.FormAdd);
+
+            Assert.True(Quantity(l_Return).Enabled);
         }
 
         [Theory]

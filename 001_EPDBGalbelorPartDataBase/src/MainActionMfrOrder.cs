@@ -352,8 +352,8 @@ namespace EPDB_GalbelorPartDataBase
         {
             bool pcbaExists = m_Main.RequestSimplifier.FieldValueExists("PCBAssembly", "PCB", x_strPCB);
             // The non-short-circuit & runs both checks on purpose, because pcbaExists is already
-            // computed. If checkPN_MFG_DN fails it shows its own message, and the "PCBA does not
-            // exist" message below is shown as well.
+            // computed. If checkPN_MFG_DN fails it shows its own message; the "PCBA does not
+            // exist" message below is shown only for a missing PCBA.
             if (checkPN_MFG_DN(x_strPartNumber, x_strDN, x_strMFGOrder) & pcbaExists)
             {
                 m_Main.FormPNReturnBox = new PNreturnBox(m_Main.DVPELEC, m_Main.Params.SqlListStockPNCheckBox, x_strPartNumber, x_strPCB, x_iPotReturn, x_strDN, x_strMFGOrder, m_Main.m_ActPNReturnBox.InitBtnPNReturnBoxTextBox(x_strSqlListOpener), m_Main.m_ActPNReturnBox.InitBtnPNReturnBoxBottom(), m_Main.m_ActPNReturnBox.InitBtnPNReturnBoxGroupBox(x_strSqlListOpener));
@@ -361,7 +361,7 @@ namespace EPDB_GalbelorPartDataBase
                 // made in the dialog shows up on the order screen.
                 m_Main.FormPNReturnBox.ReAffectDN(m_Main.FormManufacturingOrder.ReAffectDN, m_Main.FormManufacturingOrder.ReAffectDNPCBA);
             }
-            else
+            else if (!pcbaExists)
                 MessageBox.Show("PCBA does not exist", "CheckPrepPN", MessageBoxButtons.OK, MessageBoxIcon.Hand);
         }
 

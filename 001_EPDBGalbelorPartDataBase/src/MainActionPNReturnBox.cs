@@ -183,9 +183,10 @@ namespace EPDB_GalbelorPartDataBase
         /// </summary>
         private void GoNextPrevious(bool x_refresh, bool x_next, SmartSqlList x_SmartSqlList)
         {
-            // Unlike the group box path, this does not call CheckMfgOrder first, so it reads the
-            // manufacturing order form without checking that it is still open.
+            // As on the check form, the manufacturing order form is checked before it is read.
             m_Main.FormPNReturnBox.Close();
+            if (!m_Main.m_ActPNCheckBox.CheckMfgOrder())
+                return;
             if (m_Main.FormManufacturingOrder.m_CBQtyFilter.Text != "To return") m_Main.FormManufacturingOrder.m_CBQtyFilter.Text = "To return";
             string x = x_next ? m_Main.FormManufacturingOrder.NextPN : m_Main.FormManufacturingOrder.PreviousPN;
             m_Main.m_ActMfrOrder.ReturnPNs(x, m_Main.FormManufacturingOrder.PCBASelected, m_Main.FormManufacturingOrder.PotentialReturned, m_Main.FormManufacturingOrder.SelectedDN, m_Main.FormManufacturingOrder.SelectedMFGOrder, x_SmartSqlList);

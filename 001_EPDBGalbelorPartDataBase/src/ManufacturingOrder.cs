@@ -210,7 +210,7 @@ namespace EPDB_GalbelorPartDataBase
                 m_BtnAreaRight?.ChangeText(m_ActMfrOrder.IndexButtonModificationSendDN, "Send Delivery Note");
 
             m_TBCriteria.Text = ""; //clear
-            UpdateParams();
+            UpdateFilter();
         }
 
         private void InitEvent()
@@ -978,9 +978,9 @@ namespace EPDB_GalbelorPartDataBase
 
             string[] a_strMFGOrder = m_SqlListMfr.GetColumn("MFG Order");
 
-            l_strNewCondition += a_strMFGOrder == null ? "'[Error no MFG Order Selected]'" : "";//protection
+            l_strNewCondition += a_strMFGOrder == null || a_strMFGOrder.Length == 0 ? "'[Error no MFG Order Selected]'" : "";//protection
 
-            for (int i = 0; i < a_strMFGOrder.Length; i++)
+            for (int i = 0; i < a_strMFGOrder?.Length; i++)
             {
                 l_strNewCondition += string.Format("'{0}'", a_strMFGOrder[i]);
                 if (i != a_strMFGOrder.Length - 1)

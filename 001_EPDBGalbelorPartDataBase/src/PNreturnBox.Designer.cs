@@ -184,6 +184,7 @@ namespace EPDB_GalbelorPartDataBase
             }
             else
             {
+                m_TBReturned.Enabled = true;
                 m_BtnAreaTextBox.EnableAllButton();
                 m_BtnAreaBottom.EnableAllButton();
             }
