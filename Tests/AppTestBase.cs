@@ -112,6 +112,16 @@ namespace EPDB.Tests
             Application.DoEvents();
         }
 
+        /// <summary>
+        /// Shows the tab, selects the row whose column holds the value and clicks the button.
+        /// </summary>
+        protected void ClickOnRow(MainTab x_Tab, string x_strColumn, string x_strValue, string x_strButton)
+        {
+            ShowTab(x_Tab);
+            Select(x_Tab.SmartSqlList, x_strColumn, x_strValue);
+            Click(x_Tab, x_strButton);
+        }
+
         protected string Value(string x_strRequest)
         {
             System.Data.DataTable l_Result = Query(x_strRequest);

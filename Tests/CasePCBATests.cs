@@ -17,9 +17,7 @@ namespace EPDB.Tests
         private SearchPNinPCBA OpenSearch(string x_strPartNumber)
         {
             StartMainForm();
-            ShowTab(Main.MTabPN);
-            Select(Main.MTabPN.SmartSqlList, "Part Number", x_strPartNumber);
-            Click(Main.MTabPN, "Search PN in PCBA");
+            ClickOnRow(Main.MTabPN, "Part Number", x_strPartNumber, "Search PN in PCBA");
             return Opened<SearchPNinPCBA>();
         }
 
@@ -74,9 +72,7 @@ namespace EPDB.Tests
         private AddInDataBase OpenCase(string x_strButton)
         {
             StartMainForm();
-            ShowTab(Main.MTabCase);
-            Select(Main.MTabCase.SmartSqlList, "Case", "R0603");
-            Click(Main.MTabCase, x_strButton);
+            ClickOnRow(Main.MTabCase, "Case", "R0603", x_strButton);
             return Main.FormAdd;
         }
 
@@ -134,9 +130,7 @@ namespace EPDB.Tests
         private PCBADetails OpenDetails()
         {
             StartMainForm();
-            ShowTab(Main.MTabPCBA);
-            Select(Main.MTabPCBA.SmartSqlList, "PCB", "PCB-100");
-            Click(Main.MTabPCBA, "View BOM");
+            ClickOnRow(Main.MTabPCBA, "PCB", "PCB-100", "View BOM");
             return Opened<PCBADetails>();
         }
 
@@ -186,9 +180,7 @@ namespace EPDB.Tests
         public void PCBAStockDetails_ListsTheStockAndRunsItsButtons()
         {
             StartMainForm();
-            ShowTab(Main.MTabPCBA);
-            Select(Main.MTabPCBA.SmartSqlList, "PCB", "PCB-100");
-            Click(Main.MTabPCBA, "Stock details");
+            ClickOnRow(Main.MTabPCBA, "PCB", "PCB-100", "Stock details");
             PCBAStockDetails l_Details = Opened<PCBAStockDetails>();
 
             Assert.Equal("C-0001:1:1000 R-0001:2:600", string.Join(" ", l_Details.m_SqlListPCBAStock.CurrentDataTable.Rows.Cast<System.Data.DataRow>().Select(x_Row => x_Row["Part Number"] + ":" + x_Row["Qty per board"] + ":" + x_Row["Stock Qty"]).OrderBy(x_Text => x_Text)));

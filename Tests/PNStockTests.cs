@@ -90,9 +90,7 @@ namespace EPDB.Tests
 
         private PNStockView OpenStock(string x_strPartNumber)
         {
-            ShowTab(Main.MTabPN);
-            Select(Main.MTabPN.SmartSqlList, "Part Number", x_strPartNumber);
-            Click(Main.MTabPN, "Stock");
+            ClickOnRow(Main.MTabPN, "Part Number", x_strPartNumber, "Stock");
             return Opened<PNStockView>();
         }
 

@@ -349,7 +349,7 @@ namespace Tools
                     l_strManagedSum += string.Format("IF({0},{1},{2})", l_strField[0], l_strField[1], l_strField[2]);
                 }
                 else if (l_strManagedSum.Contains("IFNULL"))
-                    l_strManagedSum += "`" + (x_strField.Contains('.') ? "" : string.Format("{0}.", x_strTable)) + x_strField.Replace("(DEFAULT)", "");
+                    l_strManagedSum += "`" + (x_strField.Contains('.') ? "" : string.Format("{0}.", x_strTable)) + x_strField;
                 else if (l_strManagedSum.Contains("SUM"))
                     l_strManagedSum += x_strField.Replace("(SUM)", "`)");
                 else
