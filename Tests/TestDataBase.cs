@@ -27,7 +27,7 @@ namespace EPDB.Tests
             get
             {
                 string l_strPath = AppContext.BaseDirectory;
-                while (!Directory.Exists(Path.Combine(l_strPath, "001_EPDBGalbelorPartDataBase")))
+                while (!Directory.Exists(Path.Combine(l_strPath, "EPDB_GalbelorPartDataBase")))
                     l_strPath = Path.GetDirectoryName(l_strPath.TrimEnd(Path.DirectorySeparatorChar));
                 return l_strPath;
             }
@@ -45,7 +45,7 @@ namespace EPDB.Tests
                 using (MySqlConnection l_Connection = new MySqlConnection(LogIn(c_strTestDataBase).ToString().Replace("DATABASE = " + c_strTestDataBase + ";", "")))
                 {
                     l_Connection.Open();
-                    string l_strSchema = File.ReadAllText(Path.Combine(RootPath, "001_EPDBGalbelorPartDataBase", "Database", "DVPELEC.sql"));
+                    string l_strSchema = File.ReadAllText(Path.Combine(RootPath, "EPDB_GalbelorPartDataBase", "Database", "DVPELEC.sql"));
                     new MySqlCommand(string.Format("DROP DATABASE IF EXISTS `{0}`; CREATE DATABASE `{0}` CHARACTER SET utf8mb4; USE `{0}`; {1}", c_strTestDataBase, l_strSchema), l_Connection).ExecuteNonQuery();
                 }
                 s_DataBase = new ManageDataBase(LogIn(c_strTestDataBase));
