@@ -128,7 +128,7 @@ namespace EPDB_GalbelorPartDataBase
         {
             // Counts the DNs linked to the order. This runs before the existence check, so it also
             // runs for an order that turns out not to exist.
-            int rows = m_Main.DVPELEC.SendRequest(MySQLRequestCreator.SelectInTable("BL", new string[] { "MFG Order" }, MySQLRequestCreator.CreateCondition("BL", "MFG Order", x_strMFGOrderID)), Access.READ).Rows.Count;
+            int rows = m_Main.DVPELEC.SendRequest(MySQLRequestCreator.SelectInTable("BL", new string[] { "MFG Order" }, MySQLRequestCreator.CreateCondition("BL", "MFG Order", x_strMFGOrderID)), Access.Read).Rows.Count;
 
             if (m_Main.RequestSimplifier.FieldValueExists("MFGorder", "MFG Order", x_strMFGOrderID))
             {
@@ -138,7 +138,7 @@ namespace EPDB_GalbelorPartDataBase
                     MessageBox.Show(string.Format("There {0} {1} BL(s) attached to the order {2}\nPlease delete the DN first!", rows > 1 ? "are" : "is", rows, x_strMFGOrderID), "Delete order", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 else if (MessageBox.Show(string.Format("Do you want to delete the order {0} ?", x_strMFGOrderID), "Delete order", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK)
                 {
-                    m_Main.DVPELEC.SendRequest(MySQLRequestCreator.DeleteTableRowFromFieldValue("MFGorder", "MFG Order=" + x_strMFGOrderID), Access.WRITE);
+                    m_Main.DVPELEC.SendRequest(MySQLRequestCreator.DeleteTableRowFromFieldValue("MFGorder", "MFG Order=" + x_strMFGOrderID), Access.Write);
                     ActionRefreshMFGOrder();
                 }
             }
@@ -174,14 +174,14 @@ namespace EPDB_GalbelorPartDataBase
             bool isReset = false;
             if (m_Main.RequestSimplifier.FieldValueExists("BL", "DN N°", x_strSelectedDN))
             {
-                DataTable PNReturned = m_Main.DVPELEC.SendRequest(m_Main.RequestSimplifier.GetPNReturned(x_strSelectedDN), Access.READ);
+                DataTable PNReturned = m_Main.DVPELEC.SendRequest(m_Main.RequestSimplifier.GetPNReturned(x_strSelectedDN), Access.Read);
 
                 if (PNReturned.Rows.Count > 0)
                     MessageBox.Show($"There are {PNReturned.Rows.Count} PN(s) that have been already returned.\nImpossible to change the DN status", "Error reset DN", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 
                 else if (MessageBox.Show($"Are you sure you want to set back the DN N°{x_strSelectedDN} to 'not sent' status ?", "Reset DN", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                 {
-                    m_Main.DVPELEC.SendRequest(MySQLRequestCreator.UpdateTable("BL", new string[] { "Sent=0", "Emission Date=NULL" }, MySQLRequestCreator.CreateCondition("BL", "DN N°", x_strSelectedDN)), Access.WRITE);
+                    m_Main.DVPELEC.SendRequest(MySQLRequestCreator.UpdateTable("BL", new string[] { "Sent=0", "Emission Date=NULL" }, MySQLRequestCreator.CreateCondition("BL", "DN N°", x_strSelectedDN)), Access.Write);
                     isReset = true;
                 }
             }
@@ -202,7 +202,7 @@ namespace EPDB_GalbelorPartDataBase
             {
                 if (MessageBox.Show($"Do you want to add a new delivery note to the Order {x_strMFGorder} ?", "New DN", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                 {
-                    m_Main.DVPELEC.SendRequest(MySQLRequestCreator.InsertInTable("BL", new string[] { "DN N°=NULL", "MFG Order=" + x_strMFGorder, "Emission Date=NULL", "Sent=0" }), Access.WRITE);
+                    m_Main.DVPELEC.SendRequest(MySQLRequestCreator.InsertInTable("BL", new string[] { "DN N°=NULL", "MFG Order=" + x_strMFGorder, "Emission Date=NULL", "Sent=0" }), Access.Write);
                     ActionRefreshMFGOrder();
                     isAdded = true;
                 }
@@ -241,8 +241,8 @@ namespace EPDB_GalbelorPartDataBase
                 {
                     // The BOMorder rows linked to the DN are deleted first and the BL row second,
                     // so no BOMorder row is ever left pointing at a missing DN.
-                    m_Main.DVPELEC.SendRequest(MySQLRequestCreator.DeleteTableRowFromFieldValue("BOMorder", "DN N°=" + x_strDN), Access.WRITE);
-                    m_Main.DVPELEC.SendRequest(MySQLRequestCreator.DeleteTableRowFromFieldValue("BL", "DN N°=" + x_strDN), Access.WRITE);
+                    m_Main.DVPELEC.SendRequest(MySQLRequestCreator.DeleteTableRowFromFieldValue("BOMorder", "DN N°=" + x_strDN), Access.Write);
+                    m_Main.DVPELEC.SendRequest(MySQLRequestCreator.DeleteTableRowFromFieldValue("BL", "DN N°=" + x_strDN), Access.Write);
                     ActionRefreshMFGOrder();
                 }
             }
@@ -290,7 +290,7 @@ namespace EPDB_GalbelorPartDataBase
 
             if (isDeleted)
             {
-                m_Main.DVPELEC.SendRequest(MySQLRequestCreator.DeleteTableRowFromFieldValue("BOMorder", "N°=" + x_strBOMorderID), Access.WRITE);
+                m_Main.DVPELEC.SendRequest(MySQLRequestCreator.DeleteTableRowFromFieldValue("BOMorder", "N°=" + x_strBOMorderID), Access.Write);
                 // Only the BOM-order list is refreshed, because the order and DN lists do not
                 // change.
                 ActionRefreshMFGOrder(true);
@@ -320,7 +320,7 @@ namespace EPDB_GalbelorPartDataBase
                 {
                     m_Main.DVPELEC.SendRequest(MySQLRequestCreator.InsertInTable("BOMorder", new string[] { $"PN={x_strPartNumber}", "N°=NULL", $"DN N°={x_strDN}",
                         $"Unitary Qty={m_Main.RequestSimplifier.GetUnitaryQty(x_strPartNumber, m_Main.RequestSimplifier.GetMFGData(x_strMFGOrder, "PCBA"))}",
-                        $"Delivered Qty={x_iSuppliedQty}", "Returned=0", "SuppliedMFR=1" }), Access.WRITE);
+                        $"Delivered Qty={x_iSuppliedQty}", "Returned=0", "SuppliedMFR=1" }), Access.Write);
                     ActionRefreshMFGOrder(true);
                     isInserted = true;
                 }

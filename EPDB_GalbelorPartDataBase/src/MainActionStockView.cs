@@ -217,7 +217,7 @@ namespace EPDB_GalbelorPartDataBase
                 // integer is put into the delete condition.
                 if (!int.TryParse(x_strStockID, out l_iStockID)) return;
                 // The delete is sent with write access.
-                m_Main.DVPELEC.SendRequest(MySQLRequestCreator.DeleteTableRowFromFieldValue("Stock", "ID=" + l_iStockID), Access.W);
+                m_Main.DVPELEC.SendRequest(MySQLRequestCreator.DeleteTableRowFromFieldValue("Stock", "ID=" + l_iStockID), Access.Write);
                 ActionRefreshStock();
             }
             else

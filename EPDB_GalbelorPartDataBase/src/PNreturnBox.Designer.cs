@@ -231,7 +231,7 @@ namespace EPDB_GalbelorPartDataBase
                                                                                 new string[] { "Returned=1" },
                                                                                 MySQLRequestCreator.CreateCondition("BOMorder", "PN", CurrentPartNumber) + " AND " +
                                                                                 MySQLRequestCreator.CreateCondition("BOMorder", "DN N°", l_DTMfgOrder.Rows[i][0].ToString()  )  ) ,
-                                                     ManageDataBase.Access.WRITE);
+                                                     ManageDataBase.Access.Write);
 
                 string l_strCurrentStockID = string.IsNullOrEmpty(m_SqlListStock.GetData("ID")) ? "1" : m_SqlListStock.GetData("ID");
 
@@ -241,7 +241,7 @@ namespace EPDB_GalbelorPartDataBase
                     m_ConnectedDataBase.SendRequest(MySQLRequestCreator.UpdateTable(   "Stock",
                                                                                 new string[] { "Stock=" + (l_iStockQty + l_iQtyOnStock).ToString() },
                                                                                 MySQLRequestCreator.CreateCondition("Stock", "ID", l_strCurrentStockID)),
-                                                     ManageDataBase.Access.WRITE);
+                                                     ManageDataBase.Access.Write);
                     l_bUpdateStatus = true;
                 }
                 else
@@ -262,7 +262,7 @@ namespace EPDB_GalbelorPartDataBase
                                     "SuppliedMFR=0",
                                 }
 
-                            ), ManageDataBase.Access.WRITE);
+                            ), ManageDataBase.Access.Write);
 
                         l_bUpdateStatus = true;
                     }

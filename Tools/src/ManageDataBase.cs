@@ -16,10 +16,7 @@ namespace Tools
         public enum Access
         {
             Read,
-            Write,
-            READ = Read,
-            WRITE = Write,
-            W = Write
+            Write
         }
 
         /// <summary>
