@@ -373,23 +373,23 @@ namespace Tools
         }
 
         /// <summary>
-        /// Beginning of structure rework : Table_Association
+        /// Join condition of one association
         /// </summary>
-        /// <param name="l_Association"></param>
+        /// <param name="x_Association"></param>
         /// <returns></returns>
-        public static string AssociationMultiTable(Association l_Association)
+        public static string AssociationMultiTable(Association x_Association)
         {
-            return AssociationMultiTable(l_Association.TableName1, l_Association.Field1, l_Association.TableName2, l_Association.Field2);
+            return AssociationMultiTable(x_Association.TableName1, x_Association.Field1, x_Association.TableName2, x_Association.Field2);
         }
 
-        public static string[] AssociationMultiTable(Association[] l_Association)
+        public static string[] AssociationMultiTable(Association[] x_Association)
         {
             string[] l_strConvertedAssociation = null;
-            if(l_Association!=null)
+            if(x_Association!=null)
             {
-                l_strConvertedAssociation = new string[l_Association.Length];
+                l_strConvertedAssociation = new string[x_Association.Length];
                 for (int i = 0; i < l_strConvertedAssociation.Length; i++)
-                    l_strConvertedAssociation[i] = AssociationMultiTable(l_Association[i]);
+                    l_strConvertedAssociation[i] = AssociationMultiTable(x_Association[i]);
             }
             return l_strConvertedAssociation;
         }
@@ -510,7 +510,7 @@ namespace Tools
                 if (Global.DataTableField != null && Global.DataTableField.Keys.Contains(x_strCondition.Split('.')[0]))
                     if (Global.DataTableField[x_strCondition.Split('.')[0]].Contains(x_strCondition.Split('.')[1]))
                         l_bIsField = true;
-            return string.Format("{0}", l_bIsField ? string.Format("`{0}`", x_strCondition.Replace(".", "`.`")) : string.Format("'{0}'", EscapeLiteral(x_strCondition)));
+            return l_bIsField ? string.Format("`{0}`", x_strCondition.Replace(".", "`.`")) : string.Format("'{0}'", EscapeLiteral(x_strCondition));
         }
 
         /// <summary>
@@ -523,13 +523,13 @@ namespace Tools
         public static string CreateCondition(string x_strTable, string x_strField, string x_strCond)
         {
             string l_strCondition = "";
-            bool IsCharOperation = CheckCharOperation(x_strField);
+            bool l_bIsCharOperation = CheckCharOperation(x_strField);
             string l_strConditionTraduit = x_strCond == null ? "" : x_strCond;
             bool l_bVoidCond = l_strConditionTraduit.Contains("VOID");
-            bool l_b_VoidCond = l_strConditionTraduit.Contains("!VOID");
-            if (l_bVoidCond && !l_b_VoidCond)
+            bool l_bNotVoidCond = l_strConditionTraduit.Contains("!VOID");
+            if (l_bVoidCond && !l_bNotVoidCond)
                 l_strConditionTraduit = l_strConditionTraduit.Replace("VOID", "VOID|");
-            else if(l_b_VoidCond)
+            else if(l_bNotVoidCond)
                 l_strConditionTraduit = l_strConditionTraduit.Replace("!VOID", "!VOID&!");
             string l_strField = "";
             if (x_strField.Contains('.'))
@@ -543,13 +543,13 @@ namespace Tools
                 else
                     l_strField = string.Format("`{0}`.`{1}`", x_strTable, x_strField);
             }
-            bool l_bIsFile = true;
+            bool l_bIsNotFile = true;
             try
             {
-                l_bIsFile = !File.Exists(x_strCond);
+                l_bIsNotFile = !File.Exists(x_strCond);
             }
             catch { }
-            if (l_bIsFile)
+            if (l_bIsNotFile)
             {
                 int l_iNbCondition = l_strConditionTraduit.Split('&').Length;
                 for (int i = 0; i < l_iNbCondition; i++)
@@ -585,7 +585,7 @@ namespace Tools
                         if (i != l_iNbCondition - 1)
                             l_strCondition += " AND ";
                     }
-                    if (IsCharOperation)
+                    if (l_bIsCharOperation)
                         l_strCondition = l_strCondition.Replace(l_strField, ManageCharOperation(x_strTable, x_strField));
                 }
             }
@@ -646,12 +646,12 @@ namespace Tools
         /// Create a MySQL condition from conditions structure
         /// </summary>
         /// <param name="x_Condition">Conditions to agglomerate</param>
-        /// <param name="l_bAND">True if conditions are concated by "AND", false if by "OR"</param>
+        /// <param name="x_bAND">True if conditions are concated by "AND", false if by "OR"</param>
         /// <returns>MySQL condition</returns>
-        public static string CreateCondition(Condition[] x_Condition, bool l_bAND)
+        public static string CreateCondition(Condition[] x_Condition, bool x_bAND)
         {
             string l_strResult = "";
-            string l_strSeparator = l_bAND ? "AND" : "OR";
+            string l_strSeparator = x_bAND ? "AND" : "OR";
             char[] l_cSeparator = l_strSeparator.ToCharArray();
             if (x_Condition != null)
             {
@@ -796,8 +796,7 @@ namespace Tools
         /// <returns></returns>
         public static string UpdateTable(string x_strTable, string x_strField, string x_oldValue, string x_newValue)
         {
-            string l_strRequest = "";
-            l_strRequest = string.Format("UPDATE `{0}` SET `{1}`= {2} WHERE `{3}`", x_strTable, x_strField, x_newValue == "NULL" ? "NULL" : string.Format("'{0}'",EscapeLiteral(x_newValue)), x_strField);
+            string l_strRequest = string.Format("UPDATE `{0}` SET `{1}`= {2} WHERE `{3}`", x_strTable, x_strField, x_newValue == "NULL" ? "NULL" : string.Format("'{0}'",EscapeLiteral(x_newValue)), x_strField);
             if (x_oldValue == "NULL")
                 l_strRequest += "IS NULL;";
             else
@@ -894,7 +893,7 @@ namespace Tools
             {
                 var l_strValue = x_ValueFieldKeys[i].Substring(l_iEqualIndex[i] + 1);
                 if (l_strValue == "NULL")
-                    l_strRequest += string.Format("{0}", l_strValue);
+                    l_strRequest += l_strValue;
                 else
                     l_strRequest += string.Format("'{0}'", EscapeLiteral(l_strValue));
                 if (i < x_ValueFieldKeys.Length - 1)
@@ -958,9 +957,9 @@ namespace Tools
             l_strRequest += string.Format("`{0}` ADD CONSTRAINT fk_{1}{2} FOREIGN KEY (`{3}`) REFERENCES `{4}` (`{5}`) ON DELETE RESTRICT ON UPDATE CASCADE;", x_strTable, x_strRefTable, x_strTable, x_strField, x_strRefTable, x_strRefField);
             return l_strRequest;
         }
-        public static string AddForeignKey(Association l_Association)
+        public static string AddForeignKey(Association x_Association)
         {
-            return AddForeignKey(l_Association.TableName1, l_Association.Field1, l_Association.TableName2, l_Association.Field2);
+            return AddForeignKey(x_Association.TableName1, x_Association.Field1, x_Association.TableName2, x_Association.Field2);
         }
         /// <summary>
         /// Delete a foreign key in a table
@@ -1042,11 +1041,11 @@ namespace Tools
         /// <param name="x_strTable">Table name</param>
         /// <param name="x_strFieldName">Field name</param>
         /// <param name="x_strType">Field type (can be e.g. : VARCHAR(20) INT(6))</param>
-        /// <param name="l_bAllowNull">Allowing NULL value or not</param>
+        /// <param name="x_bAllowNull">Allowing NULL value or not</param>
         /// <param name="x_strDefault">Default value</param>
-        public static string NewField(string x_strTable, string x_strFieldName, string x_strType, bool l_bAllowNull, string x_strDefault)
+        public static string NewField(string x_strTable, string x_strFieldName, string x_strType, bool x_bAllowNull, string x_strDefault)
         {
-            return string.Format("ALTER TABLE `{0}` ADD `{1}` {2} {3} DEFAULT {4};", x_strTable, x_strFieldName, x_strType, l_bAllowNull ? "NULL" : "NOT NULL", x_strDefault == "VOID" ? "NULL" : string.Format("'{0}'", EscapeLiteral(x_strDefault)));
+            return string.Format("ALTER TABLE `{0}` ADD `{1}` {2} {3} DEFAULT {4};", x_strTable, x_strFieldName, x_strType, x_bAllowNull ? "NULL" : "NOT NULL", x_strDefault == "VOID" ? "NULL" : string.Format("'{0}'", EscapeLiteral(x_strDefault)));
         }
         /// <summary>
         /// Add a table to a database in MySQL
@@ -1054,11 +1053,11 @@ namespace Tools
         /// <param name="x_strTableName">Table name</param>
         /// <param name="x_strFieldName">First field in the table</param>
         /// <param name="x_strType">Type of the first field</param>
-        /// <param name="l_bAllowNull">Allowing NULL value or not</param>
+        /// <param name="x_bAllowNull">Allowing NULL value or not</param>
         /// <param name="x_strDefault">Default value</param>
-        public static string NewTable(string x_strTableName, string x_strFieldName, string x_strType, bool l_bAllowNull, string x_strDefault)
+        public static string NewTable(string x_strTableName, string x_strFieldName, string x_strType, bool x_bAllowNull, string x_strDefault)
         {
-            return string.Format("CREATE TABLE `{0}`({1})ENGINE=INNODB;", x_strTableName, NewField("Not important", x_strFieldName, x_strType, l_bAllowNull, x_strDefault).Split(new string[] { "ADD" }, 2, StringSplitOptions.None)[1].Trim().TrimEnd(';'));
+            return string.Format("CREATE TABLE `{0}`({1})ENGINE=INNODB;", x_strTableName, NewField("Not important", x_strFieldName, x_strType, x_bAllowNull, x_strDefault).Split(new string[] { "ADD" }, 2, StringSplitOptions.None)[1].Trim().TrimEnd(';'));
         }
         /// <summary>
         /// Set the field auto increment
