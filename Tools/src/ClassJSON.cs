@@ -376,10 +376,10 @@ namespace Tools
         /// </summary>
         public string ToString()
         {
-            string str = string.Format("{0}"    , (Field    == null) ? "" : string.Format(",Field:{0}"    , Field))
-                        +string.Format("{0}"    , (Alias    == null) ? "" : string.Format(",Alias:{0}"     , Alias))
-                        +string.Format(",Index:{0}"                         , Index.ToString())
-                        +string.Format(",Width:{0}"                         , Width.ToString());
+            string str = ((Field    == null) ? "" : string.Format(",Field:{0}"    , Field))
+                        +((Alias    == null) ? "" : string.Format(",Alias:{0}"     , Alias))
+                        +string.Format(",Index:{0}"                         , Index)
+                        +string.Format(",Width:{0}"                         , Width);
 
             // Every part starts with a comma, so the leading one is trimmed; a column with only
             // Index 2 and Width 80 gives "Index:2,Width:80".
@@ -396,13 +396,13 @@ namespace Tools
 
             if (x_bStringOnly)
             {
-                str = string.Format("{0}"    , (Field    == null) ? "" : string.Format(",Field:{0}"    , Field))
-                        + string.Format("{0}", (Alias    == null) ? "" : string.Format(",Alias:{0}"    , Alias));
+                str = ((Field    == null) ? "" : string.Format(",Field:{0}"    , Field))
+                        + ((Alias    == null) ? "" : string.Format(",Alias:{0}"    , Alias));
             }
             else
             {
-                str = string.Format(",Index:{0}", Index.ToString())
-                    + string.Format(",Width:{0}", Width.ToString());
+                str = string.Format(",Index:{0}", Index)
+                    + string.Format(",Width:{0}", Width);
             }
 
             return str.TrimStart(',');
@@ -428,10 +428,10 @@ namespace Tools
         {
             // Null members are skipped, so an association with only the two table names set still
             // prints without empty entries.
-            string str = string.Format("{0}"    , (TableName1   == null) ? "" : string.Format(",TableName1:{0}"    , TableName1))
-                        + string.Format("{0}"   , (Field1       == null) ? "" : string.Format(",Field1:{0}"       , Field1))
-                        + string.Format("{0}"   , (TableName2   == null) ? "" : string.Format(",TableName2:{0}"    , TableName2.ToString()))
-                        + string.Format("{0}"   , (Field2       == null) ? "" : string.Format(",Field2:{0}"       , Field2.ToString()));
+            string str = ((TableName1   == null) ? "" : string.Format(",TableName1:{0}"    , TableName1))
+                        + ((Field1       == null) ? "" : string.Format(",Field1:{0}"       , Field1))
+                        + ((TableName2   == null) ? "" : string.Format(",TableName2:{0}"    , TableName2))
+                        + ((Field2       == null) ? "" : string.Format(",Field2:{0}"       , Field2));
             
 
             return str.TrimStart(',');
@@ -447,7 +447,7 @@ namespace Tools
         /// The getter never returns null: an empty or null value given to the setter is ignored and
         /// the previous value is kept.
         /// </summary>
-        private string m_Database { get; set; } = "DVPELEC";
+        private string m_Database = "DVPELEC";
         public string Database
         {
             get
@@ -462,7 +462,7 @@ namespace Tools
             }
         }
 
-        private string m_User { get; set; } = "db_user";
+        private string m_User = "db_user";
         public string User
         {
             get

@@ -31,9 +31,9 @@ namespace Tools
 
 
         #region Methods
-        public static int GetStockIDNb (ManageDataBase x_db, string x_id, string x_cabinet, string x_drawer, string x_box, out string l_pn)
+        public static int GetStockIDNb (ManageDataBase x_db, string x_id, string x_cabinet, string x_drawer, string x_box, out string x_pn)
         {
-            l_pn = "";
+            x_pn = "";
             List<string> Restrictions = new List<string>();
             string[] conditions;
 
@@ -52,7 +52,7 @@ namespace Tools
             DataTable result = x_db.SendRequest(MySQLRequestCreator.SelectInTable("Stock", new[] { "Part Number" }, MySQLRequestCreator.CreateCondition("Stock", conditions)), ManageDataBase.Access.Read);
 
             if (result.Rows.Count > 0)
-                l_pn = (string)result.Rows[0][0];
+                x_pn = (string)result.Rows[0][0];
 
             return result.Rows.Count;
         }
@@ -80,7 +80,7 @@ namespace Tools
             else
                 MessageBox.Show(string.Format("No error found in PT stock locations ({0} locations found)", PNInPT.Rows.Count),"checking PT stock");
 
-            return (Error == 0) ? true : false;    
+            return Error == 0;    
         }
         public int GetStock(string x_strStockID)
         {
@@ -279,12 +279,10 @@ namespace Tools
 
                     try
                     {
-                        {
-                            ManageExcel.Open(x_strPath);
-                            ManageExcel.WriteDataTable(new[] { x_DataTable }, x_strPath, x_Params.WidthColumn, x_Params.TitleText, x_Params.StyleTitle, ManageDataTable.GetColumnName(x_DataTable), x_Params.StyleHeader, x_Params.StyleHeaderTable, x_bExportToPDF, x_Params.RightHeaderPDF, x_Params.LeftHeaderPDF, x_Params.RightFooterPDF, x_Params.LeftFooterPDF);
-                            ManageExcel.Close();
-                            bReturnValue = true;
-                        }
+                        ManageExcel.Open(x_strPath);
+                        ManageExcel.WriteDataTable(new[] { x_DataTable }, x_strPath, x_Params.WidthColumn, x_Params.TitleText, x_Params.StyleTitle, ManageDataTable.GetColumnName(x_DataTable), x_Params.StyleHeader, x_Params.StyleHeaderTable, x_bExportToPDF, x_Params.RightHeaderPDF, x_Params.LeftHeaderPDF, x_Params.RightFooterPDF, x_Params.LeftFooterPDF);
+                        ManageExcel.Close();
+                        bReturnValue = true;
                     }
                     catch
                     {
@@ -306,7 +304,6 @@ namespace Tools
         public bool SentDeliveryNote (string x_strDN, ExportExcel x_Params)
         {
             bool bReturnValue = false;
-            bool isDelivered = true;
             int nbNullDeliveryNote = m_RequestSimplifier.CheckDeliveredQty(x_strDN);
             string deliveryNotePath = "";
             SaveFileDialog SaveFileDialog = new SaveFileDialog();
@@ -382,11 +379,9 @@ namespace Tools
                             columns[i] = content.Columns[i].ColumnName;
                         }
 
-                        {
-                            ManageExcel.Open(deliveryNotePath);
-                            ManageExcel.WriteDataTable(new[] { content }, deliveryNotePath, Params.WidthColumn, Params.TitleText, Params.StyleTitle, columns, Params.StyleHeader, Params.StyleHeaderTable, true, Params.RightHeaderPDF, Params.LeftHeaderPDF, Params.RightFooterPDF, Params.LeftFooterPDF);
-                            ManageExcel.Close();
-                        }
+                        ManageExcel.Open(deliveryNotePath);
+                        ManageExcel.WriteDataTable(new[] { content }, deliveryNotePath, Params.WidthColumn, Params.TitleText, Params.StyleTitle, columns, Params.StyleHeader, Params.StyleHeaderTable, true, Params.RightHeaderPDF, Params.LeftHeaderPDF, Params.RightFooterPDF, Params.LeftFooterPDF);
+                        ManageExcel.Close();
                     }
                     catch
                     {

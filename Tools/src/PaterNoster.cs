@@ -16,10 +16,8 @@ namespace Tools
         {
             bool bRet = false;
 
-            // These initial values are overwritten by TryParse, which writes 0 on failure, so the
-            // range checks below decide on their own.
-            ushort iDrawer = 42;
-            ushort iBox = 12;
+            ushort iDrawer;
+            ushort iBox;
 
             // Rejects anything outside 1..42, including text that is not a whole number, before
             // the port is ever opened.
@@ -45,8 +43,8 @@ namespace Tools
 
                 // The original strings are sent instead of the parsed numbers, so input such as "
                 // 5" or "05" goes to the cabinet exactly as typed. Char 3 closes each command.
-                string sDrawer = ("2A" + x_drawer + "" + (char)3);
-                string sDrawerbox = ("2L" + x_box + "" + (char)3);
+                string sDrawer = "2A" + x_drawer + (char)3;
+                string sDrawerbox = "2L" + x_box + (char)3;
 
                 // The box command is sent first and the drawer command second, with a 200 ms pause
                 // between them.

@@ -9,8 +9,8 @@ namespace Tools
         {
             string rv = "";
 
-            rv += string.Format("{0}",                  TableName == null ? "": string.Format(", TableName:{0}", TableName)) +
-                  string.Format("{0}",                  Field == null ? "" : string.Format(", Field:{0}", Field));
+            rv += (TableName == null ? "": string.Format(", TableName:{0}", TableName)) +
+                  (Field == null ? "" : string.Format(", Field:{0}", Field));
 
 
             // Each present part starts with ", ", so trimming the comma leaves a leading space: "
@@ -29,8 +29,8 @@ namespace Tools
         {
             string rv = "";
 
-            rv += string.Format("{0}", TableName == null ? "" : string.Format(", TableName:{0}", TableName)) +
-                  string.Format("{0}", Field == null ? "" : string.Format(", Field:{0}", Field)) + 
+            rv += (TableName == null ? "" : string.Format(", TableName:{0}", TableName)) +
+                  (Field == null ? "" : string.Format(", Field:{0}", Field)) + 
                   string.Format(", Desc:{0}", Desc);
 
             // Desc is always appended, so the result is never empty; with both names null it is "
