@@ -1,9 +1,6 @@
-using System;
-using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using System.Collections.Generic;
 
 using Tools;
 
@@ -16,260 +13,236 @@ namespace EPDB_GalbelorPartDataBase
 {
     public partial class PNreturnBox : FormTemplate
     {
-        public string strStockID { get { return m_SqlListStock.GetData("ID"); } }
+        /// <summary>
+        /// Container for designer components; stays null unless the designer adds non-control
+        /// components, so Dispose must check it.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
 
-
-        private CreateButtonArea m_BtnAreaTextBox;//Creates a tool that will help to set each button on the window given in parameters, (X,Y coordinates, and size of th button)
-        private CreateButtonArea m_BtnAreaBottom;
-        private CreateButtonArea m_BtnAreaGroupBox;
-
-        private ManageDataBase m_ConnectedDataBase;//Link to the data base
-        private int m_iPotRetMax;//Quantity expected at DE(return from MFR)
-        private RequestSimplifier m_RequestSimplifier;
-
-        private string m_strDN = "";//Current DN
-        private string m_strCurrentPCB = "";
-        private string m_strMFGOrder = "";
-        public string CurrentPartNumber = "";
-
-
-
-        public PNreturnBox(ManageDataBase x_DataBase,//link to the data base      
-                            SqlListParameters x_ParamsListStock,//SQLsetup of the list      
-                            string x_strPartNumber,//PN to return
-                            string x_strPCB,//PCB associated to the PN
-                            int x_iPotRetMax,//quantity retreivable
-                            string x_strDN,//dn associated to the PN 
-                            string x_strMFGOrder,//MFG order associated to the PN
-                            List<STParamsButton> x_ParamsBtnTextBox,//Parameters of the bottom buttons list (for this textbox)
-                            List<STParamsButton> x_ParamsBtnBottom, //Parameters of the bottom buttons list (for the window)
-                            List<STParamsButton> x_ParamsBtnGroupBox)//Parameters of the groupBox's buttons list
+        protected override void Dispose(bool disposing)
         {
-            //Call to the function that create every component
-            InitializeComponent();
-
-            CurrentPartNumber = x_strPartNumber;
-            m_strCurrentPCB = x_strPCB;
-            //setting the value given
-            m_ConnectedDataBase = x_DataBase;
-            m_iPotRetMax = x_iPotRetMax;
-            m_strDN = x_strDN;
-            m_strMFGOrder = x_strMFGOrder;
-
-            //Creation and setting of the bottom textbox buttons
-            m_BtnAreaTextBox = new CreateButtonArea(m_PanelBtnTextBox);//Link to the button area panel
-            m_BtnAreaTextBox.NbBtnPerCol = 3;
-            m_BtnAreaTextBox.HeightButton = 25;
-            m_BtnAreaTextBox.PaddingVertical = 4;
-            m_BtnAreaTextBox.WidthButton = 85;
-            m_BtnAreaTextBox.CreateButton(x_ParamsBtnTextBox.Count);
-            m_BtnAreaTextBox.ChangeParameter(x_ParamsBtnTextBox);
-            m_PanelBtnTextBox.Size = m_BtnAreaTextBox.GetSize();
-
-            // Creation & Setting of the bottom form buttons
-            m_BtnAreaBottom = new CreateButtonArea(m_PanelBtnBottom);//Link to the button area panel
-            m_BtnAreaBottom.NbBtnPerCol = 1;
-            m_BtnAreaBottom.HeightButton = 25;
-            m_BtnAreaBottom.PaddingVertical = 0;
-            m_BtnAreaBottom.WidthButton = 120;
-            m_BtnAreaBottom.CreateButton(x_ParamsBtnBottom.Count);
-            m_BtnAreaBottom.ChangeParameter(x_ParamsBtnBottom);
-            m_PanelBtnBottom.Size = m_BtnAreaBottom.GetSize();
-
-            // Creation & Setting of the group box buttons
-            m_BtnAreaGroupBox = new CreateButtonArea(m_PanelBtnGroupBox);//Link to the button area panel
-            m_BtnAreaGroupBox.NbBtnPerCol = 1;
-            m_BtnAreaGroupBox.HeightButton = 25;
-            m_BtnAreaGroupBox.PaddingVertical = 0;
-            m_BtnAreaGroupBox.WidthButton = 120;
-            m_BtnAreaGroupBox.CreateButton(x_ParamsBtnGroupBox.Count);
-            m_BtnAreaGroupBox.ChangeParameter(x_ParamsBtnGroupBox);
-            m_PanelBtnGroupBox.Size = m_BtnAreaGroupBox.GetSize();
-
-            //initialized the access to the request simplifier
-            m_RequestSimplifier = new RequestSimplifier(m_ConnectedDataBase);
-
-            //Sql list : setting the parameters of the list (for the refresh)
-            m_SqlListStock.ConnectedDataBase = m_ConnectedDataBase;
-            m_SqlListStock.Params = Utils.ChangeSqlListParameters(x_ParamsListStock, InitDictionnaryWildChar()).SqlList;
-
-            //Initialisation of the textboxes values
-            m_lbQtyExpected.Text = m_iPotRetMax.ToString();
-            m_TBReturned.iValue = m_iPotRetMax;
-
-            m_lbMFGorder.Text = m_RequestSimplifier.GetMFGOrderOfDN(m_CBDN.SelectedText);
-
-            //Setting the delegate of the integer textbox
-            m_TBReturned.m_ActNegativeValue = delegate()
+            // Release managed components only on explicit disposal; on finalization other managed
+            // objects may already be gone.
+            if (disposing && (components != null))
             {
-                m_TBReturned.iValue = 0;
-                m_TBReturned.SelectAll();
-            };
-
-            //Binding of the selected other DN
-            m_CBDN.SelectedIndexChanged += delegate (object sender, EventArgs e)
-            {
-                m_lbMFGorder.Text = m_RequestSimplifier.GetMFGOrderOfDN(m_CBDN.Text);
-                EnableButtons();
-            };
-
-            //Binding of the PCBA for DN textbox
-            m_txtPCBAforDN.KeyDown += delegate(object sender, KeyEventArgs x_Keys)
-            {
-                if (x_Keys.KeyData == Keys.Return)
-                { FillDNPotReturn(""); }
-            };
-
-
-            RefreshData();
-            this.Show();
-        }
-        //Initialize the dictionnary with the wildChars and thier value
-        private Dictionary<string, string> InitDictionnaryWildChar()
-        {
-            Dictionary<string, string> lr_Ditionnary = new Dictionary<string, string>
-            {{"$CurrentPN", CurrentPartNumber }};
-        
-            return lr_Ditionnary;
-        }
-        public void ReAffectDN(string x_DN, string x_PCBA)
-        {
-            m_txtPCBAforDN.Text = x_PCBA;
-
-            FillDNPotReturn(x_DN);
-        }
-        //Fill the DN combo box with the DN not sent yet, and select the DN given if found
-        private void FillDNPotReturn(string x_DN = "")
-        {
-            string l_strPCBA = m_strCurrentPCB, l_strMFGOrder = m_strMFGOrder;
-
-            if (!string.IsNullOrEmpty(m_txtPCBAforDN.Text))
-            {
-                l_strPCBA = m_txtPCBAforDN.Text;
-                l_strMFGOrder = "";
+                components.Dispose();
             }
-
-            string[] l_arrstrAllDN = m_RequestSimplifier.GetDNNotSent(l_strPCBA, l_strMFGOrder);
-
-            m_CBDN.Items.Clear();
-            m_CBDN.Items.AddRange(l_arrstrAllDN);
-            
-            int l_iSelectedIndex = -1;
-            if (!string.IsNullOrEmpty(x_DN))
-            {
-                int l_iIndexDN = Array.IndexOf(l_arrstrAllDN, x_DN);
-                if (l_iIndexDN >= 0) l_iSelectedIndex = l_iIndexDN;
-            }            
-
-            m_CBDN.SelectedIndex = l_iSelectedIndex;
+            base.Dispose(disposing);
         }
-        //External access of the refresh
-        public void RefreshData()
+
+        /// <summary>
+        /// Builds controls; the constructor positions button panels and the group box after this
+        /// runs, so these locations are starting values.
+        /// </summary>
+        private void InitializeComponent()
         {
-            m_SqlListStock.RefreshData("`On Order`=0");
-            m_SqlListStock.AdjustSize(new Size(Size.Width, 100));
-            EnableButtons();
-            RezizeComponent();
+            Tools.ActionSQlList actionSQlList1 = new Tools.ActionSQlList();
+            this.m_PanelBtnTextBox = new System.Windows.Forms.Panel();
+            this.m_lbDescSqlList = new System.Windows.Forms.Label();
+            this.m_lbQtyExpected = new System.Windows.Forms.Label();
+            this.m_lbDescRet = new System.Windows.Forms.Label();
+            this.m_lbDescQtyExpected = new System.Windows.Forms.Label();
+            this.m_SqlListStock = new GUI.SqlList();
+            this.m_TBReturned = new GUI.IntTextBox();
+            this.m_PanelBtnBottom = new System.Windows.Forms.Panel();
+            this.m_GBBottom = new System.Windows.Forms.GroupBox();
+            this.m_PanelBtnGroupBox = new System.Windows.Forms.Panel();
+            this.m_CBDN = new System.Windows.Forms.ComboBox();
+            this.m_lbMFGorder = new System.Windows.Forms.Label();
+            this.m_lbDescSelectedDN = new System.Windows.Forms.Label();
+            this.m_lbDescMfgOrder = new System.Windows.Forms.Label();
+            this.m_txtPCBAforDN = new System.Windows.Forms.TextBox();
+            this.m_lbPCBAforDN = new System.Windows.Forms.Label();
+            this.m_GBBottom.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // m_PanelBtnTextBox
+            // 
+            this.m_PanelBtnTextBox.Location = new System.Drawing.Point(258, 3);
+            this.m_PanelBtnTextBox.Name = "m_PanelBtnTextBox";
+            this.m_PanelBtnTextBox.Size = new System.Drawing.Size(127, 81);
+            this.m_PanelBtnTextBox.TabIndex = 4;
+            // 
+            // m_lbDescSqlList
+            // 
+            this.m_lbDescSqlList.AutoSize = true;
+            this.m_lbDescSqlList.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.m_lbDescSqlList.Location = new System.Drawing.Point(4, 120);
+            this.m_lbDescSqlList.Name = "m_lbDescSqlList";
+            this.m_lbDescSqlList.Size = new System.Drawing.Size(48, 13);
+            this.m_lbDescSqlList.TabIndex = 5;
+            this.m_lbDescSqlList.Text = "Stock :";
+            // 
+            // m_lbQtyExpected
+            // 
+            this.m_lbQtyExpected.AutoSize = true;
+            this.m_lbQtyExpected.Location = new System.Drawing.Point(190, 46);
+            this.m_lbQtyExpected.Name = "m_lbQtyExpected";
+            this.m_lbQtyExpected.Size = new System.Drawing.Size(13, 13);
+            this.m_lbQtyExpected.TabIndex = 1;
+            this.m_lbQtyExpected.Text = "0";
+            // 
+            // m_lbDescRet
+            // 
+            this.m_lbDescRet.AutoSize = true;
+            this.m_lbDescRet.Location = new System.Drawing.Point(12, 69);
+            this.m_lbDescRet.Name = "m_lbDescRet";
+            this.m_lbDescRet.Size = new System.Drawing.Size(175, 13);
+            this.m_lbDescRet.TabIndex = 2;
+            this.m_lbDescRet.Text = "Quantity put back into stock/prep. :";
+            // 
+            // m_lbDescQtyExpected
+            // 
+            this.m_lbDescQtyExpected.AutoSize = true;
+            this.m_lbDescQtyExpected.Location = new System.Drawing.Point(12, 46);
+            this.m_lbDescQtyExpected.Name = "m_lbDescQtyExpected";
+            this.m_lbDescQtyExpected.Size = new System.Drawing.Size(148, 13);
+            this.m_lbDescQtyExpected.TabIndex = 0;
+            this.m_lbDescQtyExpected.Text = "Quantity expected from MFR :";
+            // 
+            // m_SqlListStock
+            // 
+            this.m_SqlListStock.ActionOnList = actionSQlList1;
+            this.m_SqlListStock.ConnectedDataBase = null;
+            this.m_SqlListStock.Font = new System.Drawing.Font("Microsoft Sans Serif", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.m_SqlListStock.Location = new System.Drawing.Point(7, 136);
+            this.m_SqlListStock.Margin = new System.Windows.Forms.Padding(2, 4, 2, 4);
+            this.m_SqlListStock.Name = "m_SqlListStock";
+            this.m_SqlListStock.Params = null;
+            this.m_SqlListStock.RowSelection = true;
+            this.m_SqlListStock.Size = new System.Drawing.Size(612, 100);
+            this.m_SqlListStock.TabIndex = 6;
+            // 
+            // m_TBReturned
+            // 
+            this.m_TBReturned.iValue = 0;
+            this.m_TBReturned.Location = new System.Drawing.Point(190, 68);
+            this.m_TBReturned.Name = "m_TBReturned";
+            this.m_TBReturned.Size = new System.Drawing.Size(59, 20);
+            this.m_TBReturned.TabIndex = 3;
+            // 
+            // m_PanelBtnBottom
+            // 
+            this.m_PanelBtnBottom.Location = new System.Drawing.Point(7, 242);
+            this.m_PanelBtnBottom.Name = "m_PanelBtnBottom";
+            this.m_PanelBtnBottom.Size = new System.Drawing.Size(200, 48);
+            this.m_PanelBtnBottom.TabIndex = 7;
+            // 
+            // m_GBBottom
+            // 
+            this.m_GBBottom.Controls.Add(this.m_txtPCBAforDN);
+            this.m_GBBottom.Controls.Add(this.m_lbPCBAforDN);
+            this.m_GBBottom.Controls.Add(this.m_PanelBtnGroupBox);
+            this.m_GBBottom.Controls.Add(this.m_CBDN);
+            this.m_GBBottom.Controls.Add(this.m_lbMFGorder);
+            this.m_GBBottom.Controls.Add(this.m_lbDescSelectedDN);
+            this.m_GBBottom.Controls.Add(this.m_lbDescMfgOrder);
+            this.m_GBBottom.Location = new System.Drawing.Point(7, 296);
+            this.m_GBBottom.Name = "m_GBBottom";
+            this.m_GBBottom.Size = new System.Drawing.Size(711, 54);
+            this.m_GBBottom.TabIndex = 8;
+            this.m_GBBottom.TabStop = false;
+            this.m_GBBottom.Text = "Affect to a new preparation...    ";
+            // 
+            // m_PanelBtnGroupBox
+            // 
+            this.m_PanelBtnGroupBox.Location = new System.Drawing.Point(518, 14);
+            this.m_PanelBtnGroupBox.Name = "m_PanelBtnGroupBox";
+            this.m_PanelBtnGroupBox.Size = new System.Drawing.Size(187, 25);
+            this.m_PanelBtnGroupBox.TabIndex = 2;
+            // 
+            // m_CBDN
+            // 
+            this.m_CBDN.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.m_CBDN.FormattingEnabled = true;
+            this.m_CBDN.Location = new System.Drawing.Point(223, 23);
+            this.m_CBDN.Name = "m_CBDN";
+            this.m_CBDN.Size = new System.Drawing.Size(103, 21);
+            this.m_CBDN.TabIndex = 1;
+            // 
+            // m_lbMFGorder
+            // 
+            this.m_lbMFGorder.AutoSize = true;
+            this.m_lbMFGorder.Location = new System.Drawing.Point(68, 26);
+            this.m_lbMFGorder.Name = "m_lbMFGorder";
+            this.m_lbMFGorder.Size = new System.Drawing.Size(64, 13);
+            this.m_lbMFGorder.TabIndex = 0;
+            this.m_lbMFGorder.Text = "Not inizialed";
+            // 
+            // m_lbDescSelectedDN
+            // 
+            this.m_lbDescSelectedDN.AutoSize = true;
+            this.m_lbDescSelectedDN.Location = new System.Drawing.Point(145, 26);
+            this.m_lbDescSelectedDN.Name = "m_lbDescSelectedDN";
+            this.m_lbDescSelectedDN.Size = new System.Drawing.Size(77, 13);
+            this.m_lbDescSelectedDN.TabIndex = 0;
+            this.m_lbDescSelectedDN.Text = "Selected DN : ";
+            // 
+            // m_lbDescMfgOrder
+            // 
+            this.m_lbDescMfgOrder.AutoSize = true;
+            this.m_lbDescMfgOrder.Location = new System.Drawing.Point(6, 26);
+            this.m_lbDescMfgOrder.Name = "m_lbDescMfgOrder";
+            this.m_lbDescMfgOrder.Size = new System.Drawing.Size(66, 13);
+            this.m_lbDescMfgOrder.TabIndex = 0;
+            this.m_lbDescMfgOrder.Text = "MFG order : ";
+            // 
+            // m_txtPCBAforDN
+            // 
+            this.m_txtPCBAforDN.Location = new System.Drawing.Point(413, 23);
+            this.m_txtPCBAforDN.Name = "m_txtPCBAforDN";
+            this.m_txtPCBAforDN.Size = new System.Drawing.Size(76, 20);
+            this.m_txtPCBAforDN.TabIndex = 21;
+            // 
+            // m_lbPCBAforDN
+            // 
+            this.m_lbPCBAforDN.AutoSize = true;
+            this.m_lbPCBAforDN.Location = new System.Drawing.Point(332, 26);
+            this.m_lbPCBAforDN.Name = "m_lbPCBAforDN";
+            this.m_lbPCBAforDN.Size = new System.Drawing.Size(75, 13);
+            this.m_lbPCBAforDN.TabIndex = 20;
+            this.m_lbPCBAforDN.Text = "PCBA for DN :";
+            this.m_lbPCBAforDN.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            // 
+            // PNreturnBox
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(1007, 357);
+            this.Controls.Add(this.m_GBBottom);
+            this.Controls.Add(this.m_PanelBtnBottom);
+            this.Controls.Add(this.m_PanelBtnTextBox);
+            this.Controls.Add(this.m_SqlListStock);
+            this.Controls.Add(this.m_lbDescSqlList);
+            this.Controls.Add(this.m_lbQtyExpected);
+            this.Controls.Add(this.m_TBReturned);
+            this.Controls.Add(this.m_lbDescRet);
+            this.Controls.Add(this.m_lbDescQtyExpected);
+            this.Name = "PNreturnBox";
+            this.Text = "PNreturnBox";
+            this.m_GBBottom.ResumeLayout(false);
+            this.m_GBBottom.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
         }
-        //enable/disable buttons and textbox, etc. in function to the current values and state of the controls
-        private void EnableButtons()
-        {
-            //If no stock are selected, disable each buttons corresponding
-            if (m_SqlListStock.TotalRow <= 0)
-            {
-                m_TBReturned.Enabled = false;
 
-                m_BtnAreaTextBox.EnableButton(new bool[] {false, true, true, false, false, true});
-                m_BtnAreaBottom.EnableButton(new bool[] { true, false});
-            }
-            else
-            {
-                m_TBReturned.Enabled = true;
-                m_BtnAreaTextBox.EnableAllButton();
-                m_BtnAreaBottom.EnableAllButton();
-            }
-
-            if (m_CBDN.Text == "")
-                m_BtnAreaGroupBox.EnableButton(new bool[] { false, false });
-            else
-                m_BtnAreaGroupBox.EnableButton(new bool[] { true, true });
-       }
-        //Reset the size of every panel following the last update
-        public void RezizeComponent()
-        {
-            //Adjusting the bottom button location
-            m_PanelBtnBottom.Location = new Point(m_PanelBtnBottom.Location.X, m_SqlListStock.Location.Y + m_SqlListStock.Size.Height);
-            m_PanelBtnGroupBox.Location = new Point(m_txtPCBAforDN.Location.X + m_txtPCBAforDN.Width, m_PanelBtnGroupBox.Location.Y);
-
-            //Adjustingthe group box location and size
-            m_GBBottom.Location = new Point(m_GBBottom.Location.X, m_PanelBtnBottom.Location.Y + m_PanelBtnBottom.Size.Height + 20);
-            m_GBBottom.Size = new Size(m_PanelBtnGroupBox.Location.X + m_PanelBtnGroupBox.Size.Width + 10, m_PanelBtnGroupBox.Size.Height + 25);
-        }
-        //Return a boolean confirming the stock update
-       public bool UpdateStock(bool l_bSetInStock)
-        {
-            bool l_bUpdateStatus = false;
-
-            int l_iQtyOnStock = m_TBReturned.iValue;
-            if (l_iQtyOnStock >= 0 && m_SqlListStock.TotalRow > 0)
-            {
-                //First get the MFG order
-                DataTable l_DTMfgOrder = m_ConnectedDataBase.SendRequest("SELECT `MFG Order` FROM `BL` WHERE " + MySQLRequestCreator.CreateCondition("BL", "DN N°", m_strDN));
-                if (l_DTMfgOrder.Rows.Count == 0)
-                {
-                    MessageBox.Show("No Manufacturing order found for the DN '" + m_strDN + "', impossible to update the stock", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    return false;
-                }
-
-                string l_strCurrentMFGnb = l_DTMfgOrder.Rows[0][0].ToString();
-
-                //Second get all the DN for this mfg order
-                l_DTMfgOrder = m_ConnectedDataBase.SendRequest("SELECT `DN N°` FROM `BL` WHERE " + MySQLRequestCreator.CreateCondition("BL", "MFG Order", l_strCurrentMFGnb));
-
-                for (int i = 0; i < l_DTMfgOrder.Rows.Count; i++)
-                    m_ConnectedDataBase.SendRequest(MySQLRequestCreator.UpdateTable(  "BOMorder",
-                                                                                new string[] { "Returned=1" },
-                                                                                MySQLRequestCreator.CreateCondition("BOMorder", "PN", CurrentPartNumber) + " AND " +
-                                                                                MySQLRequestCreator.CreateCondition("BOMorder", "DN N°", l_DTMfgOrder.Rows[i][0].ToString()  )  ) ,
-                                                     ManageDataBase.Access.Write);
-
-                string l_strCurrentStockID = string.IsNullOrEmpty(m_SqlListStock.GetData("ID")) ? "1" : m_SqlListStock.GetData("ID");
-
-                if (l_bSetInStock)
-                {
-                    int l_iStockQty = Utils.StringToInt(m_SqlListStock.GetData("Stock"));
-                    m_ConnectedDataBase.SendRequest(MySQLRequestCreator.UpdateTable(   "Stock",
-                                                                                new string[] { "Stock=" + (l_iStockQty + l_iQtyOnStock).ToString() },
-                                                                                MySQLRequestCreator.CreateCondition("Stock", "ID", l_strCurrentStockID)),
-                                                     ManageDataBase.Access.Write);
-                    l_bUpdateStatus = true;
-                }
-                else
-                {
-                    if (!string.IsNullOrEmpty(m_CBDN.Text))
-                    {
-                        m_ConnectedDataBase.SendRequest(MySQLRequestCreator.InsertInTable(
-                                "BOMorder",
-                                new string[]
-                                {
-                                    $"PN={CurrentPartNumber}",
-                                    $"N°=NULL",
-                                    $"DN N°={m_CBDN.Text}",
-                                    $"Unitary Qty={m_RequestSimplifier.GetUnitaryQty(CurrentPartNumber, m_RequestSimplifier.GetMFGData(m_lbMFGorder.Text, "PCBA") )}",
-                                    $"Delivered Qty={m_TBReturned.iValue}",
-                                    $"Stock ID={l_strCurrentStockID}",
-                                    "Returned=0",
-                                    "SuppliedMFR=0",
-                                }
-
-                            ), ManageDataBase.Access.Write);
-
-                        l_bUpdateStatus = true;
-                    }
-                }
-            }
-
-            return l_bUpdateStatus;
-        }
+        #region ComponentDeclaration
+        private System.Windows.Forms.Panel m_PanelBtnTextBox;
+        private GUI.SqlList m_SqlListStock;
+        private System.Windows.Forms.Label m_lbDescSqlList;
+        private System.Windows.Forms.Label m_lbQtyExpected;
+        private GUI.IntTextBox m_TBReturned;
+        private System.Windows.Forms.Label m_lbDescRet;
+        private System.Windows.Forms.Label m_lbDescQtyExpected;
+        private Panel m_PanelBtnBottom;
+        private GroupBox m_GBBottom;
+        private Panel m_PanelBtnGroupBox;
+        private ComboBox m_CBDN;
+        private Label m_lbMFGorder;
+        private Label m_lbDescSelectedDN;
+        private Label m_lbDescMfgOrder;
+        private TextBox m_txtPCBAforDN;
+        private Label m_lbPCBAforDN;
+        #endregion
     }
 }
