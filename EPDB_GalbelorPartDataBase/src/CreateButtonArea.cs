@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using GUI;
 using Tools;
@@ -84,19 +83,19 @@ namespace EPDB_GalbelorPartDataBase
         }
         private Button OneButton(int x_iIndex)
         {
-            Button temp = new Button();
-            temp.Name = "m_Button" + x_iIndex.ToString();
-            temp.Text = "Not initialized";
-            temp.ForeColor = Color.Red;
-            temp.UseVisualStyleBackColor = true;
-            temp.Size = new Size(WidthButton, HeightButton);
-            temp.TabIndex = x_iIndex;
+            Button l_Button = new Button();
+            l_Button.Name = "m_Button" + x_iIndex.ToString();
+            l_Button.Text = "Not initialized";
+            l_Button.ForeColor = Color.Red;
+            l_Button.UseVisualStyleBackColor = true;
+            l_Button.Size = new Size(WidthButton, HeightButton);
+            l_Button.TabIndex = x_iIndex;
             // Column is index / NbBtnPerCol and row is index % NbBtnPerCol; with defaults, index 4
             // sits at column 1, row 1: x = 1*(180+15)+15 = 210, y = 1*(25+5)+6+5 = 41.
-            temp.Location = new Point(
-                x_iIndex / NbBtnPerCol * (temp.Size.Width + PaddingHorizontal) + PaddingHorizontal,
-                x_iIndex % NbBtnPerCol * (temp.Size.Height + PaddingVertical) + temp.Size.Height / 4 + PaddingVertical);
-            return temp;
+            l_Button.Location = new Point(
+                x_iIndex / NbBtnPerCol * (l_Button.Size.Width + PaddingHorizontal) + PaddingHorizontal,
+                x_iIndex % NbBtnPerCol * (l_Button.Size.Height + PaddingVertical) + l_Button.Size.Height / 4 + PaddingVertical);
+            return l_Button;
         }
         /// <summary>
         /// Entries whose m_iIndex is not below the button count are ignored; an entry is applied
@@ -170,10 +169,10 @@ namespace EPDB_GalbelorPartDataBase
             if (x_iIndex >= 0 && x_iIndex < ButtonCreated.Length)
                 ButtonCreated[x_iIndex].Text = x_strText;
         }
-        public void ChangeColor(int x_iIndex, Color x_strColor)
+        public void ChangeColor(int x_iIndex, Color x_Color)
         {
             if (x_iIndex >= 0 && x_iIndex < ButtonCreated.Length)
-                ButtonCreated[x_iIndex].ForeColor = x_strColor;
+                ButtonCreated[x_iIndex].ForeColor = x_Color;
         }
         public void ChangeFont(int x_iIndex, Font x_Font)
         {
@@ -186,7 +185,7 @@ namespace EPDB_GalbelorPartDataBase
         /// </summary>
         public int GetWidth()
         {
-            return ((PaddingHorizontal + WidthButton) * ((ButtonCreated.Length % NbBtnPerCol) == 0 ? ButtonCreated.Length / NbBtnPerCol : ButtonCreated.Length / NbBtnPerCol + 1)) + PaddingHorizontal -PaddingHorizontal;
+            return (PaddingHorizontal + WidthButton) * ((ButtonCreated.Length % NbBtnPerCol) == 0 ? ButtonCreated.Length / NbBtnPerCol : ButtonCreated.Length / NbBtnPerCol + 1);
         }
         /// <summary>
         /// Height uses at most NbBtnPerCol rows; 2 buttons at defaults give 2*(25+6+5) = 72.

@@ -48,7 +48,7 @@ namespace EPDB_GalbelorPartDataBase
             // and pre-fills the PCBA field with it.
             if( m_Main.RequestSimplifier.FieldValueExists( "PCBAssembly", "PCB", x_strPCB ) )
             {
-                Action<AddInDataBase> x_actAdd = ( x_a ) =>
+                Action<AddInDataBase> l_actAdd = ( x_a ) =>
                 {
                     // When the PCBA has no path of its own, the offer link falls back to the
                     // default project path so the path field always starts with a value.
@@ -63,7 +63,7 @@ namespace EPDB_GalbelorPartDataBase
                 // AddInDataBase is created here and stored in m_Main.FormAdd. ModifyMfgOrder
                 // depends on this and switches the same form into modify mode straight after this
                 // call.
-                m_Main.FormAdd = new AddInDataBase( m_Main.DVPELEC, m_Main.Params.InsertFilterMFGOrder, x_actAdd );
+                m_Main.FormAdd = new AddInDataBase( m_Main.DVPELEC, m_Main.Params.InsertFilterMFGOrder, l_actAdd );
                 
                 // Runs before the insert, and a false result keeps the row out of the database.
                 // See CheckBoardQty.
@@ -348,7 +348,7 @@ namespace EPDB_GalbelorPartDataBase
         /// <param name="x_iPotReturn">Number of potential return = Delivered - (Unitary * MFG order board qty (order && PCBA dependant)</param>
         /// <param name="x_strDN">DN N°</param>
         /// <param name="x_strMFGOrder">Current MFG Order</param>
-        public void ReturnPNs(string x_strPartNumber, string x_strPCB, int x_iPotReturn, string x_strDN, string x_strMFGOrder, SmartSqlList x_strSqlListOpener)
+        public void ReturnPNs(string x_strPartNumber, string x_strPCB, int x_iPotReturn, string x_strDN, string x_strMFGOrder, SmartSqlList x_SqlListOpener)
         {
             bool pcbaExists = m_Main.RequestSimplifier.FieldValueExists("PCBAssembly", "PCB", x_strPCB);
             // The non-short-circuit & runs both checks on purpose, because pcbaExists is already
@@ -356,7 +356,7 @@ namespace EPDB_GalbelorPartDataBase
             // exist" message below is shown only for a missing PCBA.
             if (checkPN_MFG_DN(x_strPartNumber, x_strDN, x_strMFGOrder) & pcbaExists)
             {
-                m_Main.FormPNReturnBox = new PNreturnBox(m_Main.DVPELEC, m_Main.Params.SqlListStockPNCheckBox, x_strPartNumber, x_strPCB, x_iPotReturn, x_strDN, x_strMFGOrder, m_Main.m_ActPNReturnBox.InitBtnPNReturnBoxTextBox(x_strSqlListOpener), m_Main.m_ActPNReturnBox.InitBtnPNReturnBoxBottom(), m_Main.m_ActPNReturnBox.InitBtnPNReturnBoxGroupBox(x_strSqlListOpener));
+                m_Main.FormPNReturnBox = new PNreturnBox(m_Main.DVPELEC, m_Main.Params.SqlListStockPNCheckBox, x_strPartNumber, x_strPCB, x_iPotReturn, x_strDN, x_strMFGOrder, m_Main.m_ActPNReturnBox.InitBtnPNReturnBoxTextBox(x_SqlListOpener), m_Main.m_ActPNReturnBox.InitBtnPNReturnBoxBottom(), m_Main.m_ActPNReturnBox.InitBtnPNReturnBoxGroupBox(x_SqlListOpener));
                 // Passes the form's DN reassignment handlers to the return dialog, so a DN change
                 // made in the dialog shows up on the order screen.
                 m_Main.FormPNReturnBox.ReAffectDN(m_Main.FormManufacturingOrder.ReAffectDN, m_Main.FormManufacturingOrder.ReAffectDNPCBA);

@@ -47,8 +47,8 @@ namespace EPDB_GalbelorPartDataBase
         }
         public List<STParamsButton> InitListPCBAStockDetailsButtonBottom()
         {
-            List<STParamsButton> temp = new List<STParamsButton>();
-            temp.Add(new STParamsButton()
+            List<STParamsButton> l_list = new List<STParamsButton>();
+            l_list.Add(new STParamsButton()
             {
                 m_ActButton = () =>
                 {
@@ -60,7 +60,7 @@ namespace EPDB_GalbelorPartDataBase
                 m_strToolTipText = "Refresh the current list",
                 m_icon = Resources.Refresh
             });
-            temp.Add(new STParamsButton()
+            l_list.Add(new STParamsButton()
             {
                 m_ActButton = () =>
                 {
@@ -72,7 +72,7 @@ namespace EPDB_GalbelorPartDataBase
                 m_strToolTipText = "Get The PN and put it in filter criteria",
                 m_icon = Resources.DragHand
             });
-            temp.Add(new STParamsButton()
+            l_list.Add(new STParamsButton()
             {
                 m_ActButton = () =>
                 {
@@ -86,7 +86,7 @@ namespace EPDB_GalbelorPartDataBase
                 m_strToolTipText = "Open the manufacturing order window",
                 m_icon = Resources.Manufacturing
             });
-            temp.Add(new STParamsButton()
+            l_list.Add(new STParamsButton()
             {
                 m_ActButton = () =>
                 {
@@ -98,7 +98,7 @@ namespace EPDB_GalbelorPartDataBase
                 m_strToolTipText = "Print the current view for a BOM preparation",
                 m_icon = Resources.Print
             });
-            temp.Add(new STParamsButton()
+            l_list.Add(new STParamsButton()
             {
                 m_ActButton = () =>
                 {
@@ -110,7 +110,7 @@ namespace EPDB_GalbelorPartDataBase
                 m_strToolTipText = "Show the MPNs of th selected PN",
                 m_icon = Resources.ViewMPN
             });
-            temp.Add(new STParamsButton()
+            l_list.Add(new STParamsButton()
             {
                 m_ActButton = () =>
                 {
@@ -122,7 +122,7 @@ namespace EPDB_GalbelorPartDataBase
                 m_strToolTipText = "Show the current PN stock",
                 m_icon = Resources.Stock
             });
-            return temp;
+            return l_list;
         }
         /// <summary>
         /// The double-click variants repeat the bottom buttons: Shift matches "get PN", plain

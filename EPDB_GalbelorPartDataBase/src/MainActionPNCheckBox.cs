@@ -37,8 +37,8 @@ namespace EPDB_GalbelorPartDataBase
         }
         public List<STParamsButton> InitBtnPNCheckBoxTextBox()
         {
-            List<STParamsButton> temp = new List<STParamsButton>();
-            temp.Add(new STParamsButton()
+            List<STParamsButton> l_list = new List<STParamsButton>();
+            l_list.Add(new STParamsButton()
             {
                 m_ActButton = () =>
                 {
@@ -49,7 +49,7 @@ namespace EPDB_GalbelorPartDataBase
                 m_strBtnText = "Get just",
                 m_strToolTipText = "Get just the required quantity from stock"
             });
-            temp.Add(new STParamsButton()
+            l_list.Add(new STParamsButton()
             {
                 m_ActButton = () =>
                 {
@@ -60,7 +60,7 @@ namespace EPDB_GalbelorPartDataBase
                 m_strBtnText = "Get all",
                 m_strToolTipText = "Get all the stock out"
             });
-            temp.Add(new STParamsButton()
+            l_list.Add(new STParamsButton()
             {
                 m_ActButton = () =>
                 {
@@ -71,12 +71,12 @@ namespace EPDB_GalbelorPartDataBase
                 m_strBtnText = "Back all",
                 m_strToolTipText = "Put back all the preparation in the stock"
             });
-            return temp;
+            return l_list;
         }
         public List<STParamsButton> InitBtnPNCheckBoxRight()
         {
-            List<STParamsButton> temp = new List<STParamsButton>();
-            temp.Add(new STParamsButton()
+            List<STParamsButton> l_list = new List<STParamsButton>();
+            l_list.Add(new STParamsButton()
             {
                 m_ActButton = () =>
                 {
@@ -86,14 +86,14 @@ namespace EPDB_GalbelorPartDataBase
                     {
                         // The check state is read before Close, because it is taken from the form
                         // being closed.
-                        CheckState x = m_Main.FormPNCheckBox.OnOrderState;
+                        CheckState l_OnOrderState = m_Main.FormPNCheckBox.OnOrderState;
                         m_Main.FormPNCheckBox?.Close();
                         // post, as BOM will be refreshed
                         if (CheckMfgOrder())
                         {
                             // Called after the check form is closed, so the next check form opens
                             // with the updated BOM.
-                            m_Main.m_ActMfrOrder.CheckPrepPN(m_Main.FormManufacturingOrder.NextPN, m_Main.FormManufacturingOrder.RemainQuantity, m_Main.FormManufacturingOrder.SelectedMFGOrder, m_Main.FormManufacturingOrder.SelectedDN, m_Main.FormManufacturingOrder.BOMorderID, x);
+                            m_Main.m_ActMfrOrder.CheckPrepPN(m_Main.FormManufacturingOrder.NextPN, m_Main.FormManufacturingOrder.RemainQuantity, m_Main.FormManufacturingOrder.SelectedMFGOrder, m_Main.FormManufacturingOrder.SelectedDN, m_Main.FormManufacturingOrder.BOMorderID, l_OnOrderState);
                             // Only the "OK & Next" path refreshes the list, since only it has
                             // written quantities.
                             m_Main.FormManufacturingOrder?.RefreshMfrList(true, false);
@@ -106,16 +106,16 @@ namespace EPDB_GalbelorPartDataBase
                 m_strToolTipText = "Set quantities & go to next PN of the list to be checked",
                 m_icon = Resources.OkNext
             });
-            temp.Add(new STParamsButton()
+            l_list.Add(new STParamsButton()
             {
                 m_ActButton = () =>
                 {
-                    CheckState x = m_Main.FormPNCheckBox.OnOrderState;
+                    CheckState l_OnOrderState = m_Main.FormPNCheckBox.OnOrderState;
                     m_Main.FormPNCheckBox?.Close();
                     // post, as BOM will be refreshed
                     if (CheckMfgOrder())
                     {
-                        m_Main.m_ActMfrOrder.CheckPrepPN(m_Main.FormManufacturingOrder.NextPN, m_Main.FormManufacturingOrder.RemainQuantity, m_Main.FormManufacturingOrder.SelectedMFGOrder, m_Main.FormManufacturingOrder.SelectedDN, m_Main.FormManufacturingOrder.BOMorderID, x);
+                        m_Main.m_ActMfrOrder.CheckPrepPN(m_Main.FormManufacturingOrder.NextPN, m_Main.FormManufacturingOrder.RemainQuantity, m_Main.FormManufacturingOrder.SelectedMFGOrder, m_Main.FormManufacturingOrder.SelectedDN, m_Main.FormManufacturingOrder.BOMorderID, l_OnOrderState);
                     }
                 },
                 m_bEnable = true,
@@ -124,18 +124,18 @@ namespace EPDB_GalbelorPartDataBase
                 m_strToolTipText = "Go to next PN of the list to be checked (no quantities refreshed)",
                 m_icon = Resources.Next
             });
-            temp.Add(new STParamsButton()
+            l_list.Add(new STParamsButton()
             {
                 m_ActButton = () =>
                 {
-                    CheckState x = m_Main.FormPNCheckBox.OnOrderState;
+                    CheckState l_OnOrderState = m_Main.FormPNCheckBox.OnOrderState;
                     m_Main.FormPNCheckBox?.Close();
                     // post, as BOM will be refreshed
                     if (CheckMfgOrder())
                     {
                         // A null manufacturing order form is already ruled out by CheckMfgOrder,
                         // so the null check on PreviousPN changes nothing here.
-                        m_Main.m_ActMfrOrder.CheckPrepPN(m_Main.FormManufacturingOrder?.PreviousPN, m_Main.FormManufacturingOrder.RemainQuantity, m_Main.FormManufacturingOrder.SelectedMFGOrder, m_Main.FormManufacturingOrder.SelectedDN, m_Main.FormManufacturingOrder.BOMorderID, x);
+                        m_Main.m_ActMfrOrder.CheckPrepPN(m_Main.FormManufacturingOrder?.PreviousPN, m_Main.FormManufacturingOrder.RemainQuantity, m_Main.FormManufacturingOrder.SelectedMFGOrder, m_Main.FormManufacturingOrder.SelectedDN, m_Main.FormManufacturingOrder.BOMorderID, l_OnOrderState);
                     }
                 },
                 m_bEnable = true,
@@ -144,7 +144,7 @@ namespace EPDB_GalbelorPartDataBase
                 m_strToolTipText = "Go to previous PN of the list to be checked (no quantities refreshed)",
                 m_icon = Resources.Previous
             });
-            temp.Add(new STParamsButton()
+            l_list.Add(new STParamsButton()
             {
                 m_ActButton = () =>
                 {
@@ -162,7 +162,7 @@ namespace EPDB_GalbelorPartDataBase
                 m_strToolTipText = "Set quantities and close form",
                 m_icon = Resources.Check
             });
-            temp.Add(new STParamsButton()
+            l_list.Add(new STParamsButton()
             {
                 m_ActButton = () =>
                 {
@@ -173,7 +173,7 @@ namespace EPDB_GalbelorPartDataBase
                 m_strBtnText = "Get 1st prep.",
                 m_strToolTipText = "Get the first associated preparation"
             });
-            temp.Add(new STParamsButton()
+            l_list.Add(new STParamsButton()
             {
                 m_ActButton = () =>
                 {
@@ -184,7 +184,7 @@ namespace EPDB_GalbelorPartDataBase
                 m_strBtnText = "Cancel",
                 m_strToolTipText = "Close form"
             });
-            return temp;
+            return l_list;
         }
 
     }

@@ -20,8 +20,8 @@ namespace EPDB_GalbelorPartDataBase
 
         public List<STParamsButton> InitBtnPNReturnBoxGroupBox(SmartSqlList x_SmartSqlList)
         {
-            List<STParamsButton> temp = new List<STParamsButton>();
-            temp.Add(new STParamsButton()
+            List<STParamsButton> l_list = new List<STParamsButton>();
+            l_list.Add(new STParamsButton()
             {
                 m_ActButton = () =>
                 {
@@ -52,7 +52,7 @@ namespace EPDB_GalbelorPartDataBase
                 m_strToolTipText = "Set quantities to a new preparation && go to next PN of the list to be checked",
                 m_icon = Resources.OkNext
             });
-            temp.Add(new STParamsButton()
+            l_list.Add(new STParamsButton()
             {
                 m_ActButton = () =>
                 {
@@ -68,12 +68,12 @@ namespace EPDB_GalbelorPartDataBase
                 m_strToolTipText = "Set quantities to a new preparation and close form",
                 m_icon = Resources.Check
             });
-            return temp;
+            return l_list;
         }
         public List<STParamsButton> InitBtnPNReturnBoxBottom()
         {
-            List<STParamsButton> temp = new List<STParamsButton>();
-            temp.Add(new STParamsButton()
+            List<STParamsButton> l_list = new List<STParamsButton>();
+            l_list.Add(new STParamsButton()
             {
                 m_ActButton = () =>
                 {
@@ -85,7 +85,7 @@ namespace EPDB_GalbelorPartDataBase
                 m_strToolTipText = "Add a new location for this PN",
                 m_icon = Resources.Add
             });
-            temp.Add(new STParamsButton()
+            l_list.Add(new STParamsButton()
             {
                 m_ActButton = () =>
                 {
@@ -97,12 +97,12 @@ namespace EPDB_GalbelorPartDataBase
                 m_strToolTipText = "Edit the current location",
                 m_icon = Resources.EditDoc
             });
-            return temp;
+            return l_list;
         }
         public List<STParamsButton> InitBtnPNReturnBoxTextBox(SmartSqlList x_SmartSqlList)
         {
-            List<STParamsButton> temp = new List<STParamsButton>();
-            temp.Add(new STParamsButton()
+            List<STParamsButton> l_list = new List<STParamsButton>();
+            l_list.Add(new STParamsButton()
             {
                 m_ActButton = () =>
                 {
@@ -118,7 +118,7 @@ namespace EPDB_GalbelorPartDataBase
                 m_strToolTipText = "Set quantities && go to next PN of the list to be checked",
                 m_icon = Resources.OkNext
             });
-            temp.Add(new STParamsButton()
+            l_list.Add(new STParamsButton()
             {
                 m_ActButton = () => GoNextPrevious(false, true, x_SmartSqlList),
                 m_bEnable = true,
@@ -127,7 +127,7 @@ namespace EPDB_GalbelorPartDataBase
                 m_strToolTipText = "Go to next PN of the list to be checked (no quantities refreshed)",
                 m_icon = Resources.Next
             });
-            temp.Add(new STParamsButton()
+            l_list.Add(new STParamsButton()
             {
                 m_ActButton = () => GoNextPrevious(false, false, x_SmartSqlList),
                 m_bEnable = true,
@@ -136,7 +136,7 @@ namespace EPDB_GalbelorPartDataBase
                 m_strToolTipText = "Go to previous PN of the list to be checked (no quantities refreshed)",
                 m_icon = Resources.Previous
             });
-            temp.Add(new STParamsButton()
+            l_list.Add(new STParamsButton()
             {
                 m_ActButton = () =>
                 {
@@ -154,7 +154,7 @@ namespace EPDB_GalbelorPartDataBase
             });
             // Disabled and hidden, it keeps index 4 filled so Cancel stays at index 5 as in the
             // check form layout.
-            temp.Add(new STParamsButton()
+            l_list.Add(new STParamsButton()
             {
                 m_ActButton = () =>
                 {
@@ -164,7 +164,7 @@ namespace EPDB_GalbelorPartDataBase
                 m_strBtnText = "Hidden button",
                 m_bHide = true
             });
-            temp.Add(new STParamsButton()
+            l_list.Add(new STParamsButton()
             {
                 m_ActButton = () =>
                 {
@@ -175,7 +175,7 @@ namespace EPDB_GalbelorPartDataBase
                 m_strBtnText = "Cancel",
                 m_strToolTipText = "Close form"
             });
-            return temp;
+            return l_list;
         }
         /// <summary>
         /// Closes the return form, switches the filter to "To return" and opens the next or
@@ -188,8 +188,8 @@ namespace EPDB_GalbelorPartDataBase
             if (!m_Main.m_ActPNCheckBox.CheckMfgOrder())
                 return;
             if (m_Main.FormManufacturingOrder.m_CBQtyFilter.Text != "To return") m_Main.FormManufacturingOrder.m_CBQtyFilter.Text = "To return";
-            string x = x_next ? m_Main.FormManufacturingOrder.NextPN : m_Main.FormManufacturingOrder.PreviousPN;
-            m_Main.m_ActMfrOrder.ReturnPNs(x, m_Main.FormManufacturingOrder.PCBASelected, m_Main.FormManufacturingOrder.PotentialReturned, m_Main.FormManufacturingOrder.SelectedDN, m_Main.FormManufacturingOrder.SelectedMFGOrder, x_SmartSqlList);
+            string l_strPartNumber = x_next ? m_Main.FormManufacturingOrder.NextPN : m_Main.FormManufacturingOrder.PreviousPN;
+            m_Main.m_ActMfrOrder.ReturnPNs(l_strPartNumber, m_Main.FormManufacturingOrder.PCBASelected, m_Main.FormManufacturingOrder.PotentialReturned, m_Main.FormManufacturingOrder.SelectedDN, m_Main.FormManufacturingOrder.SelectedMFGOrder, x_SmartSqlList);
             if (x_refresh) m_Main.FormManufacturingOrder?.RefreshMfrList(true, false);
         }
     }

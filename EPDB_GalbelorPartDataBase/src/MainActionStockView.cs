@@ -99,7 +99,7 @@ namespace EPDB_GalbelorPartDataBase
                 return false;
             }
             // go on plenty stock location error detection
-            string l_strStockIDExisting = "";
+            string l_strPNExisting = "";
             string l_strCabShelfDest = m_Main.FormAdd.GetValue("Stock", "Cabinet/Shelf");
             // if not in 'PT' no test to carry out
             if (l_strCabShelfDest != "PT") return true;
@@ -109,10 +109,10 @@ namespace EPDB_GalbelorPartDataBase
             // Passes the edited row's ID so that a record only collides with other rows; a
             // non-zero count means another row already holds this drawer and box, and its part number
             // comes back in the out string.
-            l_bOK = (ManageStock.GetStockIDNb (m_Main.DVPELEC, l_strStockID, l_strCabShelfDest, l_strDrawerDest, l_strBoxDest, out l_strStockIDExisting) == 0);
+            l_bOK = (ManageStock.GetStockIDNb (m_Main.DVPELEC, l_strStockID, l_strCabShelfDest, l_strDrawerDest, l_strBoxDest, out l_strPNExisting) == 0);
             if (!l_bOK)
             {
-                MessageBox.Show(string.Format ("Stock Location for this PN located in PT also exists in PT for PN [{0}].\nPlease select another PT location...", l_strStockIDExisting), "Add/Modify stock", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(string.Format ("Stock Location for this PN located in PT also exists in PT for PN [{0}].\nPlease select another PT location...", l_strPNExisting), "Add/Modify stock", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             return l_bOK;
         }

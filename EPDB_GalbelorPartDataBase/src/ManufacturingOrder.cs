@@ -293,7 +293,7 @@ namespace EPDB_GalbelorPartDataBase
             ExportExcel x_ExcelParamsToReturn
             )
         {
-            InitializeComponent();//initializecomponent
+            InitializeComponent();
             m_ConnectedDataBase = x_DataBase;
             PCBASelected = x_strPCB;// to trigger setter;
 
@@ -838,12 +838,12 @@ namespace EPDB_GalbelorPartDataBase
         {
             string l_strFilterCondition = "";
             bool l_bOnDataTable = true;
-            float x = 0;
+            float l_fStockLevel = 0;
             if (m_CBFilter.Text.Contains("Stock Level"))
             {
                 try
                 {
-                    x = Convert.ToSingle(m_TBCriteria.Text);
+                    l_fStockLevel = Convert.ToSingle(m_TBCriteria.Text);
                 }
                 catch
                 {
@@ -883,13 +883,13 @@ namespace EPDB_GalbelorPartDataBase
                 default:
                     if (m_CBFilter.Text.Contains("Stock Level KO %"))
                     {
-                        l_strFilterCondition = string.Format("(`Required Qty`-`In prep/Sent Qty`)>{0}*`Stock Qty`", (100f - x) / 100f);
+                        l_strFilterCondition = string.Format("(`Required Qty`-`In prep/Sent Qty`)>{0}*`Stock Qty`", (100f - l_fStockLevel) / 100f);
                         l_bOnDataTable = true;
                         m_userFilter = string.Format("Stock Level KO > {0}%", m_TBCriteria.Text);
                     }
                     else if (m_CBFilter.Text.Contains("Stock Level KO"))
                     {
-                        l_strFilterCondition = "(`Required Qty`-`Stock Qty`-`In prep/Sent Qty`)>'-" + x + "'";
+                        l_strFilterCondition = "(`Required Qty`-`Stock Qty`-`In prep/Sent Qty`)>'-" + l_fStockLevel + "'";
                         l_bOnDataTable = true;
                         m_userFilter = string.Format("Stock Level KO > {0}", m_TBCriteria.Text);
                     }
