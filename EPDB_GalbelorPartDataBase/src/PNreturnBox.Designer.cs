@@ -5,9 +5,6 @@ using System.Windows.Forms;
 using Tools;
 
 using GUI;
-using Newtonsoft.Json;
-using System.Runtime.CompilerServices;
-using System.Data.SqlTypes;
 
 namespace EPDB_GalbelorPartDataBase
 {

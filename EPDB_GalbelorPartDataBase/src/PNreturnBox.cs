@@ -8,9 +8,6 @@ using System.Collections.Generic;
 using Tools;
 
 using GUI;
-using Newtonsoft.Json;
-using System.Runtime.CompilerServices;
-using System.Data.SqlTypes;
 
 namespace EPDB_GalbelorPartDataBase
 {
@@ -206,7 +203,7 @@ namespace EPDB_GalbelorPartDataBase
             m_GBBottom.Size = new Size(m_PanelBtnGroupBox.Location.X + m_PanelBtnGroupBox.Size.Width + 10, m_PanelBtnGroupBox.Size.Height + 25);
         }
         //Return a boolean confirming the stock update
-       public bool UpdateStock(bool l_bSetInStock)
+       public bool UpdateStock(bool x_bSetInStock)
         {
             bool l_bUpdateStatus = false;
 
@@ -235,7 +232,7 @@ namespace EPDB_GalbelorPartDataBase
 
                 string l_strCurrentStockID = string.IsNullOrEmpty(m_SqlListStock.GetData("ID")) ? "1" : m_SqlListStock.GetData("ID");
 
-                if (l_bSetInStock)
+                if (x_bSetInStock)
                 {
                     int l_iStockQty = Utils.StringToInt(m_SqlListStock.GetData("Stock"));
                     m_ConnectedDataBase.SendRequest(MySQLRequestCreator.UpdateTable(   "Stock",
